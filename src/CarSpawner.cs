@@ -1,0 +1,24 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+
+public class CarSpawner : MonoBehaviour
+{
+    public GameObject[] Car;
+
+    private int _Car;
+
+    private void Awake()
+    {
+        // SelectPlayer is read from ObscuredPrefs, not PlayerPrefs, and indexes Car.
+        _Car = ObscuredPrefs.GetInt("SelectPlayer");
+    }
+
+    private void Start()
+    {
+        Transform transform = gameObject.transform;
+        // Spawns at this object's position and rotation.
+        GameObject obj = Object.Instantiate(Car[_Car]);
+        obj.transform.position = transform.position;
+        obj.transform.rotation = transform.rotation;
+    }
+}
