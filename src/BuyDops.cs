@@ -117,8 +117,8 @@ public class BuyDops : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Counts each active timer down every frame. At zero, it hides that slot's index in both
-	/// warning arrays.
+	/// Counts each active timer down every frame. At zero, slot 0 hides both money warnings and
+	/// slot 1 both crystal warnings.
 	/// </summary>
 	void LateUpdate()
 	{
@@ -127,14 +127,14 @@ public class BuyDops : MonoBehaviour
 			if (time [0] <= 0) {
 				actives[0] = false;
 				nomoney [0].SetActive (false);
-				nocristal [0].SetActive (false);
+				nomoney [1].SetActive (false);
 			}
 		}
 		if (actives [1]) {
 			time [1] -= Time.deltaTime;
 			if (time [1] <= 0) {
 				actives[1] = false;
-				nomoney [1].SetActive (false);
+				nocristal [0].SetActive (false);
 				nocristal [1].SetActive (false);
 			}
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Rest11 : MonoBehaviour
 {
-    public WINCH leb;
+    public LebOnline leb;
 
     public GameObject go;
 

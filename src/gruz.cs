@@ -40,8 +40,8 @@ public class gruz : Photon.MonoBehaviour
 
     public void _Cargo1_button()
     {
-        // The id assignment runs on the sender only; the RPC itself carries that value as an
-        // argument that _Cargo takes no parameter for, so receivers act on their own id field.
+        // The id assignment runs on the sender only; the RPC carries that value to _Cargo(int id),
+        // so every receiver acts on the sent id.
         photonView.RPC("_Cargo", PhotonTargets.AllBuffered, id = 0);
     }
 
@@ -68,7 +68,7 @@ public class gruz : Photon.MonoBehaviour
     /// other id leaves the current state unchanged.
     /// </summary>
     [PunRPC]
-    void _Cargo ()
+    void _Cargo (int id)
     {
         if (id == 0)
         {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The two colours of a nickname's gradient, set by NickNames.
+/// </summary>
+public class GradientColor : MonoBehaviour
+{
+    public Color firstColor;
+
+    public Color secondColor;
+}

@@ -1,0 +1,11 @@
+// Stand-in for PUN classic's PhotonTargets: who an RPC is sent to.
+public enum PhotonTargets
+{
+    All,
+    Others,
+    MasterClient,
+    AllBuffered,
+    OthersBuffered,
+    AllViaServer,
+    AllBufferedViaServer
+}
