@@ -17,7 +17,6 @@ namespace UnityEngine
         public static readonly List<string> Messages = new List<string>();
         static void Write(string text) { Messages.Add(text); Console.WriteLine(text); }
         public static void Log(object message) { Write("" + message); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
         public static void LogException(Exception exception) { Write("Error: " + exception); }
     }
@@ -30,7 +29,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, E = 101, F = 102, R = 114, F1 = 282, F2 = 283 }
+    public enum KeyCode { None = 0, R = 114, F1 = 282 }
 
     public static class Input
     {
@@ -88,7 +87,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
@@ -109,7 +107,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
         public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
-        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
         internal static void Clear() { quitRequests = 0; openedURLs.Clear(); }
     }
 
@@ -178,7 +175,6 @@ namespace UnityEngine.SceneManagement
         /// <summary>Stand-in only: the build's scene list; a name loaded for the first time is added.</summary>
         public static readonly List<string> buildScenes = new List<string> { "Main" };
         static Scene active = new Scene { name = "Main", buildIndex = 0 };
-        public static int sceneCount { get { return 1; } }
         public static Scene GetActiveScene() { return active; }
         public static Scene GetSceneAt(int index)
         {

@@ -150,14 +150,6 @@ namespace UnityEngine
         {
             invokes.Add(new Invocation { target = target, method = method, due = Time.time + time, repeat = repeat });
         }
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Any(i => i.target == target && i.method == method);
-        }
 
         internal static void Destroy(Object obj)
         {
@@ -183,11 +175,11 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
-        // Scene loading: every object not kept on load is destroyed.
+        // Scene loading: every object of the scene is destroyed.
         internal static void Unload()
         {
             foreach (GameObject go in scene.ToList())
-                if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) Destroy(go);
+                if (!go.destroyed && go.transform.parent == null) Destroy(go);
             invokes.RemoveAll(i => !i.target);
         }
 
@@ -203,7 +195,7 @@ namespace UnityEngine
             foreach (GameObject g in Tree(source))
             {
                 var copy = new GameObject(g == source ? g.name + "(Clone)" : g.name, false);
-                copy.tag = g.tag; copy.layer = g.layer; copy.activeSelfValue = false;
+                copy.tag = g.tag; copy.activeSelfValue = false;
                 copy.components.Clear();
                 foreach (Component c in g.components)
                 {

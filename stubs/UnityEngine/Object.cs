@@ -2,7 +2,6 @@
 // MonoBehaviour, Transform). Unity is not rebuilt: this holds the objects and calls the scripts' messages
 // the way the engine does; Host (Host.cs) runs the frames.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -34,11 +33,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Clone(original, null, null, parent); }
 
         public static void Destroy(Object obj) { Host.Destroy(obj); }
-        public static void DontDestroyOnLoad(Object obj)
-        {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-        }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -61,12 +55,10 @@ namespace UnityEngine
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 
@@ -91,10 +83,6 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Host.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public sealed class GameObject : Object
@@ -103,9 +91,7 @@ namespace UnityEngine
         [NonSerialized] internal bool activeSelfValue = true;
         // An object outside every scene (a prefab or asset): no messages, not found, kept on loads.
         [NonSerialized] internal bool prefab;
-        [NonSerialized] internal bool keepOnLoad;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components) : this(name, false)
@@ -135,7 +121,7 @@ namespace UnityEngine
             }
         }
         [Obsolete("use activeSelf / activeInHierarchy")]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -149,8 +135,6 @@ namespace UnityEngine
                 else if (before[i] && !tree[i].activeInHierarchy) Host.Deactivate(tree[i]);
             }
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T GetComponent<T>()
         {
@@ -168,15 +152,6 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.parent)
             {
                 T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-        public T GetComponentInChildren<T>()
-        {
-            foreach (GameObject g in Host.Tree(this))
-            {
-                T found = g.GetComponent<T>();
                 if (found != null) return found;
             }
             return default(T);
@@ -203,11 +178,6 @@ namespace UnityEngine
         {
             return Host.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Host.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-        }
         public static GameObject Find(string name)
         {
             return Host.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
@@ -227,7 +197,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 localPos;
         Quaternion localRot = Quaternion.identity;
@@ -245,10 +215,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-        public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -277,8 +243,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -297,6 +261,5 @@ namespace UnityEngine
             return parentTransform == null ? v : parentTransform.TransformVector(v);
         }
         public Vector3 TransformVector(float x, float y, float z) { return TransformVector(new Vector3(x, y, z)); }
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
     }
 }

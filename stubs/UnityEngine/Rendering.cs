@@ -25,7 +25,6 @@ namespace UnityEngine
         }
         public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
         public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-        public void Apply() { }
         public Color32[] GetPixels32()
         {
             if (!isReadable) throw new UnityException("Texture '" + name + "' is not readable, the texture memory can not be accessed from scripts.");
