@@ -74,9 +74,6 @@ public static class Program
         var consumables = garage.AddComponent<BuyDops>();
         consumables.RepairKitCol = new[] { Part<Text>("kits"), Part<Text>("kits 2") };
         consumables.CanistrCol = new[] { Part<Text>("canisters"), Part<Text>("canisters 2") };
-        consumables.nomoney = new[] { new GameObject("no money 0"), new GameObject("no money 1") };
-        consumables.nocristal = new[] { new GameObject("no crystals 0"), new GameObject("no crystals 1") };
-        foreach (GameObject warning in consumables.nomoney) warning.SetActive(false);
 
         pickup.SetActive(true); truck.SetActive(true); garage.SetActive(true);
         Host.Step();
@@ -97,13 +94,13 @@ public static class Program
         garage.SendMessage("_Install");
         Host.Step();
 
-        garage.SendMessage("BuySilver", 0);
+        garage.SendMessage("BuyGold", 0);
         Host.Step();
         PlayerPrefs.Save();
 
         Console.WriteLine("Money: " + ObscuredPrefs.GetInt("Money") + ", crystals: " + ObscuredPrefs.GetInt("Cristal"));
         Console.WriteLine("Truck owned: " + (ObscuredPrefs.GetInt("Truck1") == 3) + ", selected car: " + shops.Player[ObscuredPrefs.GetInt("SelectPlayer")].name);
         Console.WriteLine("Installed bumper: " + bumper.item[ObscuredPrefs.GetInt("TruckBumper")].Name + ", " + shops.Protection.text);
-        Console.WriteLine("Repair kits: " + consumables.RepairKitCol[0].text + (consumables.nomoney[0].activeSelf ? " (not enough money for a kit)" : ""));
+        Console.WriteLine("Repair kits: " + ObscuredPrefs.GetInt("RepairKit"));
     }
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's car in a level, found by skymap._Find. Price, Slojn and the EXP arrays are the
-/// level's settings; Exp is rolled by StartGam inside the range that skymap shows.
+/// level's settings; Exp is rolled when the car starts and by StartGam, Up and Down, inside the
+/// range that skymap shows.
 /// </summary>
 public class GamePlayerSet : MonoBehaviour
 {
@@ -34,6 +35,15 @@ public class GamePlayerSet : MonoBehaviour
     public int[] ExpTrophy;
 
     public int itrophy;
+
+    /// <summary>
+    /// A car spawned after skymap.Start is found later by _Find without StartGam, so it takes the
+    /// chosen map's figures here.
+    /// </summary>
+    private void Start()
+    {
+        Roll();
+    }
 
     /// <summary>
     /// Holds the car until skymap._StartGame frees it. The mode comes from Regim: 0 cargo,

@@ -41,6 +41,13 @@ public class PurshaseProver : MonoBehaviour
         PurchaseManager.PurchaseFailed += PurchaseManager_PurchaseFailed;
     }
 
+    void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseNonConsumable -= PurchaseManager_OnPurchaseNonConsumable;
+        PurchaseManager.OnPurchaseConsumable -= PurchaseManager_OnPurchaseConsumable;
+        PurchaseManager.PurchaseFailed -= PurchaseManager_PurchaseFailed;
+    }
+
     private void LateUpdate()
     {
         if (ObscuredPrefs.GetString("NoAds") == "Yes")

@@ -75,8 +75,8 @@ public class RCC_PhotonDemo : MonoBehaviour{
 
         }
 
-        rotation.x = 7;
-        rotation.z = 7;
+        rotation.x = 0;
+        rotation.z = 0;
 
 
         //	Removing all previous controllable cars.

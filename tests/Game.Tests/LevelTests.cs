@@ -8,13 +8,14 @@ using Xunit;
 
 public class LevelTests : SceneTest
 {
-    static skymap Sky(bool fog = false, bool dn = true)
+    static skymap Sky(bool fog = false, bool dn = true, GameObject car = null)
     {
         var go = Obj("sky");
         var s = go.AddComponent<skymap>();
         var o = Objects(9);
         s.Spawner = o[0]; s.ModeEverevomet = o[1]; s.GameUI = o[2]; s.Pause = o[3]; s.FrExit = o[4];
         s.TextGame = o[5]; s.Finish = o[6]; s.day = o[7]; s.night = o[8];
+        if (car != null) { s.Spawner = Obj("spawner"); s.Spawner.AddComponent<CarSpawner>().Car = new[] { car }; }
         s.day.AddComponent<Light>();
         s.Cargo = Objects(2); s.Waypoint = Objects(1); s.Free = Objects(1); s.Trial = Objects(3); s.Trophy = Objects(2);
         s.StartGame = Objects(5); s._MUD = Objects(2);
@@ -28,14 +29,15 @@ public class LevelTests : SceneTest
         return s;
     }
 
-    static GamePlayerSet Player()
+    static GamePlayerSet Player(bool prefab = false)
     {
-        var go = Obj("car", "Player");
+        var go = prefab ? Host.Prefab("car") : Obj("car");
+        go.tag = "Player";
         var p = go.AddComponent<GamePlayerSet>();
         p.RCC = go.AddComponent<RCC_CarControllerV3>(); p.RB = go.AddComponent<Rigidbody>();
         p.Trailer = new GameObject("trailer"); p.gruz = Objects(3);
         p.Price = 900; p._EXP = new[] { 10, 100, 1000 }; p.Slojn = "HARD"; p.ExpTrial = new[] { 5, 6, 7 };
-        Load(go);
+        if (!prefab) Load(go);
         return p;
     }
 
@@ -62,19 +64,24 @@ public class LevelTests : SceneTest
         Assert.True(s.Finish.activeSelf && !p.Trailer.activeSelf && !p.gruz[1].activeSelf && !p.RCC.canControl);
     }
 
-    [Fact] // J16: trial mode opens the saved map at once; only a later finished map is saved
+    [Fact] // J16: trial mode opens the saved map at once; the car it spawns shows and pays that map's range; only a later finished map is saved
     public void TrialOpensSavedMapAndSavesProgress()
     {
-        PlayerPrefs.SetInt("Regim", 3); PlayerPrefs.SetInt("MapTrial", 1);
-        var p = Player(); var s = Sky();
-        Assert.True(s._Trial && s.Trial[1].activeSelf && !s.Trial[0].activeSelf && !s.Trial[2].activeSelf);
+        PlayerPrefs.SetInt("Regim", 3); PlayerPrefs.SetInt("MapTrial", 2);
+        var s = Sky(car: Player(prefab: true).gameObject);
+        Assert.True(s._Trial && s.Trial[2].activeSelf && !s.Trial[0].activeSelf && !s.Trial[1].activeSelf);
         Assert.True(s.StartGame[3].activeSelf && !s.ModeEverevomet.activeSelf && s.Spawner.activeSelf);
-        s._Find(); s.finishmaptrial = 2;
+        Host.Step();
+        s._Find(); s.ONsTrial();
+        Assert.Equal("FROM 7 TO 21", s.Eperience.text);
+        s._StartGame();
+        Assert.InRange(s.EXP, 7, 21);
+        s.finishmaptrial = 2;
         s._Finish();
         Assert.True(PlayerPrefs.GetInt("MapTrial") == 2 && s.Finish.activeSelf);
-        s.finishmaptrial = 1; PlayerPrefs.SetInt("MapTrial", 2);
+        s.finishmaptrial = 3;
         s._Finish();
-        Assert.Equal(2, PlayerPrefs.GetInt("MapTrial"));
+        Assert.Equal(3, PlayerPrefs.GetInt("MapTrial"));
     }
 
     [Fact] // J16: weather at start and by button; MainMenu, Restart and ChMode load their scenes
@@ -119,6 +126,7 @@ public class LevelTests : SceneTest
         cs.AddComponent<CarSpawner>().Car = new[] { Host.Prefab("c0"), Host.Prefab("c1") };
         var pts = Objects(4);
         for (int i = 0; i < 4; i++) pts[i].transform.position = new Vector3(10 * i + 10, 0, 0);
+        pts[0].transform.rotation = Quaternion.Euler(0, 90, 0);
         var so = Obj(); var off = so.AddComponent<SpawnerOffline>();
         off.Player = new[] { Host.Prefab("p0"), Host.Prefab("p1") }; off.SpawnPoints = Array.ConvertAll(pts, g => g.transform);
         var im = Obj(); var map = im.AddComponent<InstMap>(); map.Maps = new[] { Host.Prefab("m0"), Host.Prefab("m1") }; map.IDMap = 1;
@@ -136,6 +144,7 @@ public class LevelTests : SceneTest
         Assert.NotNull(GameObject.Find("net(Clone)"));
         var car = cam.playerCar;
         Assert.True(car.transform.position == new Vector3(10, 1, 0) && car.GetComponent<RCC_CarControllerV3>().canControl);
+        Assert.True(Vector3.Distance(car.transform.rotation * Vector3.up, Vector3.up) < 1e-4f && Vector3.Distance(car.transform.forward, new Vector3(1, 0, 0)) < 1e-4f);
         demo.Spawn();
         Assert.False(car);
         Assert.Equal(new Vector3(10, 2, 0), cam.playerCar.transform.position);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using AppodealAds.Unity.Api;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -299,12 +298,6 @@ public class LobbyTests : SceneTest
 
 public class PurchaseTests : SceneTest
 {
-    public PurchaseTests()
-    {
-        foreach (FieldInfo f in typeof(PurchaseManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
-    }
-
     static PurshaseProver Shop()
     {
         var go = Obj("shop");
@@ -352,6 +345,15 @@ public class PurchaseTests : SceneTest
         Assert.Equal(78, ObscuredPrefs.GetInt("Cristal"));
         Host.Step();
         Assert.False(p.NoAds.interactable);
+    }
+
+    [Fact] // J13: after the lobby loads again, the new shop alone grants an approved pack, once
+    public void LobbyLoadedAgainGrantsOnce()
+    {
+        Shop();
+        SceneManager.LoadScene("Lobby");
+        Buy(Shop(), 0, "GPA.1111-2222-3333-44444");
+        Assert.Equal(1000, ObscuredPrefs.GetInt("Money"));
     }
 
     [Fact] // J13 rule: a malformed transaction ID grants nothing
