@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The car's winch, checkpoint respawn and deep-water flag. With the network pref at 1 each call
-/// goes through the car's PhotonView, as in LightNetwork.
+/// The car's winch, checkpoint respawn and deep-water flag. With the network pref at 1 the winch
+/// and respawn calls go through the car's PhotonView, as in LightNetwork.
 /// </summary>
 public class LebOnline : MonoBehaviour
 {
@@ -83,13 +83,7 @@ public class LebOnline : MonoBehaviour
 
     public void _Gluboko()
     {
-        if (PlayerPrefs.GetInt("Network") == 1)
-        {
-            pv.RPC("_Deep", PhotonTargets.All);
-            return;
-        }
-
-        _Deep();
+        Gidroudar = true;
     }
 
     /// <summary>
@@ -120,12 +114,6 @@ public class LebOnline : MonoBehaviour
         transform.rotation = Respawned.transform.rotation;
         rb.velocity = Vector3.zero;
         rb.angularVelocity = Vector3.zero;
-    }
-
-    [PunRPC]
-    private void _Deep()
-    {
-        Gidroudar = true;
     }
 
     /// <summary>

@@ -16,12 +16,9 @@ public class PhotonView : MonoBehaviour
 
     // Runs the [PunRPC] method called methodName on each script of this GameObject whose
     // parameters match the arguments (private methods too). Nothing runs when no script has such a
-    // method: an error is logged instead. Offline there are no other players, so Others and
-    // OthersBuffered reach nobody.
+    // method: an error is logged instead.
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
-        if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered)
-            return;
         if (parameters == null)
             parameters = new object[0];
 

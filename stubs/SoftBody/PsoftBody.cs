@@ -12,8 +12,6 @@ public class PsoftBody : MonoBehaviour
         public Vector3 normal;
         public float radius;
         public float strength;
-        public bool b;
-        public float f;
     }
 
     // Stand-in only: every DeformAtPoint call, in order.
@@ -26,9 +24,7 @@ public class PsoftBody : MonoBehaviour
             point = point,
             normal = normal,
             radius = radius,
-            strength = strength,
-            b = b,
-            f = f
+            strength = strength
         });
     }
 }

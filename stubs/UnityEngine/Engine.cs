@@ -29,22 +29,21 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
-    public enum KeyCode { None = 0, R = 114, F1 = 282 }
+    public enum KeyCode { R = 114, F1 = 282 }
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         /// <summary>Stand-in only: the host presses a key; GetKeyDown is true during the next frame.</summary>
-        public static void PressKey(KeyCode key) { down.Add(key); held.Add(key); }
+        public static void PressKey(KeyCode key) { down.Add(key); }
         /// <summary>Stand-in only: the host releases a key; GetKeyUp is true during the next frame.</summary>
-        public static void ReleaseKey(KeyCode key) { up.Add(key); held.Remove(key); }
+        public static void ReleaseKey(KeyCode key) { up.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         /// <summary>Set by the host.</summary>
         public static Vector3 mousePosition { get; set; }
         internal static void EndFrame() { down.Clear(); up.Clear(); }
-        internal static void Clear() { EndFrame(); held.Clear(); mousePosition = Vector3.zero; }
+        internal static void Clear() { EndFrame(); mousePosition = Vector3.zero; }
     }
 
     public static class Screen
@@ -126,7 +125,6 @@ namespace UnityEngine
         readonly Task task;
         public bool isDone { get { return task.IsCompleted; } }
         public string error { get; private set; }
-        public string text { get; private set; } = "";
         public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public WWW(string url) { task = Task.Run(() => Fetch(url)); }
 
@@ -138,7 +136,6 @@ namespace UnityEngine
                 using (HttpResponseMessage response = await client.GetAsync(url))
                 {
                     foreach (var h in response.Headers.Concat(response.Content.Headers)) responseHeaders[h.Key] = string.Join(", ", h.Value);
-                    text = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
@@ -152,11 +149,11 @@ namespace UnityEngine
     }
 
     public abstract class PropertyAttribute : Attribute { }
-    public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-    public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+    public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
+    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
     public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class RequireComponent : Attribute { public readonly Type m_Type0; public RequireComponent(Type type) { m_Type0 = type; } }
+    public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Acceleration = 5 }
 
     public class Rigidbody : Component
     {
@@ -15,16 +15,10 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public Vector3 centerOfMass;
         public bool isKinematic;
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        // An acceleration, the one mode the scripts pass: mass plays no part.
+        public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (isKinematic) return;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
+            if (!isKinematic) velocity += force * Time.fixedDeltaTime;
         }
     }
 
@@ -33,7 +27,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public PhysicMaterial sharedMaterial;
     }
     public class BoxCollider : Collider

@@ -53,7 +53,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public Shader shader;
         public Color color = Color.white;
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture t) ? t : null; }
@@ -82,7 +81,7 @@ namespace UnityEngine
         public Vector3 GetPosition(int index) { return positions[index]; }
     }
 
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+    public enum DepthTextureMode { None = 0, Depth = 1 }
 
     public class Camera : Behaviour
     {
@@ -118,7 +117,7 @@ namespace UnityEngine
 
     public class Terrain : Behaviour
     {
-        public enum MaterialType { BuiltInStandard, BuiltInLegacyDiffuse, BuiltInLegacySpecular, Custom }
+        public enum MaterialType { BuiltInLegacyDiffuse = 1, Custom = 3 }
         public float basemapDistance;
         public float detailObjectDensity;
         public float detailObjectDistance;
@@ -153,5 +152,5 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+    public enum AmbientMode { Skybox = 0, Trilight = 1 }
 }

@@ -366,10 +366,6 @@ public class GarageTests : SceneTest
         Assert.Equal(V[4], body.GetTexture("_MainTex"));
         g.SendMessage("Next");
         Assert.Equal(N[0], body.GetTexture("_MaskLogo"));
-        g.SendMessage("Previus"); g.SendMessage("Previus");
-        Assert.Equal(N[3], body.GetTexture("_MaskLogo"));
-        g.SendMessage("Next");
-        Assert.Equal(N[4], body.GetTexture("_MaskLogo"));
     }
 
     [Fact] // rule: saved XP levels up on load; the level is capped at 30

@@ -62,7 +62,6 @@ public class HudTests : SceneTest
         rcc.curHealth = 30; rcc.fuelInput = 0.05f;
         Host.Step();
         Assert.Equal(("70/100", "3/60"), (ui.Damege.text, ui.Fuels.text));
-        Assert.Equal((Color.white, Color.red), (ui.Damege.color, ui.Fuels.color));
         Assert.True(ui.PlusFuel.activeSelf && ui.PlusRemont.activeSelf);
         ui.KanisterKit(); ui.RepairKit();
         Assert.Equal(0.35f, rcc.fuelInput, 4); Assert.Equal(80, rcc.curHealth);

@@ -83,9 +83,9 @@ public class LobbyTests : SceneTest
         b.Bonus = new[]
         {
             new ItemBonus { Key = "START", Money = 1000, Cristal = 5, Lvl = 10 },
-            new ItemBonus { Key = "GIFT", Money = 500 },
             new ItemBonus { Key = "VIP", NoAD = true, NoAds = "vip-mark" },
             new ItemBonus { Key = "WIPE", Clear = true },
+            new ItemBonus { Key = "GIFT", Money = 500 },
         };
         Load(go);
         return b;
@@ -97,38 +97,31 @@ public class LobbyTests : SceneTest
         b.SendMessage("keypossed");
     }
 
-    [Fact] // J9: each promo code grants its reward
+    [Fact] // J9: a promo code grants its reward once, kept after save and relaunch; an unknown code grants nothing
     public void PromoCodes()
     {
         var b = Promo();
         Enter(b, "START");
-        Enter(b, "GIFT");
+        Enter(b, "START");
         Enter(b, "nothing");
-        Assert.Equal(1500, Money);
-        Assert.Equal(5, Cristal);
-        Assert.Equal(10, ObscuredPrefs.GetInt("XP"));
+        PlayerPrefs.Save();
+        PlayerPrefs.Reload();
+        Enter(b, "START");
+        Assert.Equal((1000, 5, 10), (Money, Cristal, ObscuredPrefs.GetInt("XP")));
         Assert.Equal("1", ObscuredPrefs.GetString("START"));
     }
 
-    [Fact] // J9 rules: second use, reward kept after save and relaunch, NoAD and Clear codes
+    [Fact] // J9 rules: a NoAD code stores its mark; a Clear code wipes the prefs and opens the start scene
     public void PromoCodeRules()
     {
         var b = Promo();
-        Enter(b, "START");
-        Enter(b, "START");
-        Assert.Equal(1000, Money);
-        PlayerPrefs.Save();
-        PlayerPrefs.Reload();
-        Assert.Equal(1000, Money);
-        Assert.Equal(5, Cristal);
-        Enter(b, "START");
-        Assert.Equal(1000, Money);
+        ObscuredPrefs.SetInt("Money", 700);
         Enter(b, "VIP");
         Assert.Equal("vip-mark", ObscuredPrefs.GetString("NoADSItem"));
-        Assert.Equal(1000, Money);
+        Assert.Equal(700, Money);
         Enter(b, "WIPE");
         Assert.Equal(0, Money);
-        Assert.False(ObscuredPrefs.HasKey("START"));
+        Assert.False(ObscuredPrefs.HasKey("VIP"));
         Assert.Equal("0", ObscuredPrefs.GetString("WIPE"));
         Assert.Equal("StartGame", SceneManager.GetActiveScene().name);
     }

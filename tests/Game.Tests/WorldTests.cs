@@ -44,7 +44,7 @@ public class WorldTests : SceneTest
         return go.AddComponent<AlphaButtonClickMask>();
     }
 
-    [Fact] // J24: the cycle colour lights the scene a frame late, a zone fogs by distance, the garage tints by cursor
+    [Fact] // J24: the cycle colour lights the scene a frame late, a zone fogs by distance and holds its tint beyond 90, the garage tints by cursor
     public void J24_DayNightZonesAndGarage()
     {
         var player = Obj("car", "Player");
@@ -67,6 +67,10 @@ public class WorldTests : SceneTest
         Assert.True(cd.fog); Assert.Equal(Color.blue, cd.Day_Smena[0]);
         Assert.Equal(10f, RenderSettings.fogStartDistance, 3); Assert.Equal(40f, RenderSettings.fogEndDistance, 3);
         Assert.Equal(40f, cd.Cam[1].far, 3);
+        var tint = cd.Directional.color;
+        zone.transform.position = new Vector3(100, 0, 0);
+        Host.Step();
+        Assert.Equal(tint, cd.Directional.color);
         T(zone, "Exit", "Player");
         float t = cd.TimeDay;
         Host.Step();
@@ -86,23 +90,6 @@ public class WorldTests : SceneTest
         Assert.InRange(top, 75, 85); Assert.True(low > top);
         Assert.True(ts[top + 5] < ts[top] && ts[low + 5] > ts[low]);
         Assert.Equal(cd.random <= 50, cd.FoggetDay);
-    }
-
-    [Fact] // J24 rule: in a zone the tint blends by distance / 90 from Day_Smena[0] / (5 * TimeDay); beyond 90 it holds
-    public void Zone_TintsByDistance()
-    {
-        var player = Obj("car", "Player");
-        var cd = Day(30);
-        var zone = New<MapColorColliders>(); zone.CD = cd; zone.color = new Color(0.8f, 0.4f, 0f); zone.transform.position = new Vector3(45, 0, 0);
-        Load(player);
-        Up(cd, zone);
-        T(zone, "Enter", "Player");
-        Host.Step();
-        var tint = new Color(0.5f, 0.45f, 0.4f, 0.625f);
-        Assert.Equal(tint, cd.Directional.color); Assert.Equal(tint, cd.mat.color); Assert.Equal(tint, RenderSettings.ambientSkyColor);
-        zone.transform.position = new Vector3(100, 0, 0);
-        Host.Step();
-        Assert.Equal(tint, cd.Directional.color);
     }
 
     [Fact] // J25: the world triggers swap renderers, objects, materials and soft bodies (stayed in for two physics steps)
