@@ -11,7 +11,7 @@ public class CheckTime : MonoBehaviour {
     }
     /// <summary>
     /// Waits on the calling thread until the request is done or reports an error. Returns
-    /// DateTime.MinValue when the Date header does not parse.
+    /// DateTime.MinValue when the Date header is missing or does not parse.
     /// </summary>
     DateTime CheckGlobalTime()
     {
@@ -20,7 +20,8 @@ public class CheckTime : MonoBehaviour {
         {
             Thread.Sleep(1);
         }
-        var httpResponseDateHeaderValue = www.responseHeaders["Date"];
+        string httpResponseDateHeaderValue;
+        www.responseHeaders.TryGetValue("Date", out httpResponseDateHeaderValue);
         DateTime dateTime;
         if (!DateTime.TryParse(httpResponseDateHeaderValue, out dateTime))
         {

@@ -18,7 +18,7 @@ public class Hue : MonoBehaviour
         if (s == 0) return new Color(v, v, v,a);
 
         // which chunk of the rainbow are we in?
-        float sector = h / 60f;
+        float sector = (h % 360f) / 60f;
 
         // split across the decimal point
         int i = (int)sector;

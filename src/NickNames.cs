@@ -41,7 +41,7 @@ public class NickNames : MonoBehaviour {
 		Nick.text = ObscuredPrefs.GetString ("PlayerName");
 
 		// Defaults are white: 255 on every channel of both colours.
-		if (ObscuredPrefs.HasKey ("ColorNick")) 
+		if (ObscuredPrefs.HasKey ("ColorNickR")) 
 		{
 		} else {
 				ObscuredPrefs.SetFloat ("ColorNickR", 255);

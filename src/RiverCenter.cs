@@ -9,8 +9,8 @@ public class RiverCenter : MonoBehaviour
     private void Start()
     {
         Mass = gameObject.GetComponent<Rigidbody>();
-        // Center is captured once here and reapplied every frame.
-        Center = gameObject.transform.position;
+        // The body's own centre of mass is captured once here and reapplied every frame.
+        Center = Mass.centerOfMass;
     }
 
     private void Update()

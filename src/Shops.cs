@@ -461,6 +461,8 @@ public class Shops : MonoBehaviour
             // The installed-variant key is PlayerName + ItemName with no variant name. LateUpdate
             // compares i against it to hide Install for the active variant.
             ObscuredPrefs.SetInt(item.PlayerName + item.ItemName, i);
+            // A colour category saves its paint and decal and leaves the sliders, as Back does.
+            _Back();
             ItemInfo.text = "";
             RecuireLVL = 0;
             i = 0;
@@ -714,9 +716,9 @@ public class Shops : MonoBehaviour
                         BuyC.gameObject.SetActive(false);
                         Install.gameObject.SetActive(false);
                     }
-                    // This test is true unless both flags are set, and in either case it ends by
-                    // showing both prices and both buy buttons.
-                    if (item.item[i].onlymoney == false || item.item[i].onlyctistal == false)
+                    // A part with neither flag, or with both, sells for either currency. A part with
+                    // one flag keeps the single price and button set above.
+                    if (item.item[i].onlymoney == false && item.item[i].onlyctistal == false)
                     {
                         pricemoney.enabled = true;
                         pricecristal.enabled = true;
@@ -726,7 +728,7 @@ public class Shops : MonoBehaviour
                         BuyC.gameObject.SetActive(true);
                         Install.gameObject.SetActive(false);
                     }
-                    else
+                    else if (item.item[i].onlymoney == true && item.item[i].onlyctistal == true)
                     {
                         pricemoney.enabled = true;
                         pricecristal.enabled = true;

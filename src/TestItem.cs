@@ -140,17 +140,17 @@ public class TestItem : MonoBehaviour
         if ((PlayerPrefs.GetInt("Network") == 1))
         {
             // AllBuffered makes the call reach players who join later too, so they see the same
-            // part.
-            Pv.RPC("_ON", PhotonTargets.AllBuffered);
+            // part. The choice travels with the call, since each player's prefs hold their own.
+            Pv.RPC("_ON", PhotonTargets.AllBuffered, i, _Color, Naklei);
         }
         else
         {
-            _ON();
+            _ON(i, _Color, Naklei);
         }
     }
     
     [PunRPC]
-    public void _ON()
+    public void _ON(int i, string _Color, int Naklei)
     {
         // Выключаем все элементы в массиве
         for (int a = 0; (a < item.Length); a++)

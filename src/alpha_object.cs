@@ -15,9 +15,12 @@ public class alpha_object : MonoBehaviour
         }
     }
 
-    void OnTriggerExit()
+    void OnTriggerExit(Collider collider)
     {
-        image.CrossFadeAlpha(1, duration, false);
+        if (collider.tag == "Windshield")
+        {
+            image.CrossFadeAlpha(1, duration, false);
+        }
     }
 
     void Start()

@@ -45,6 +45,7 @@ public class grazgraphic : MonoBehaviour
             pb[i].enabled = false;
             fake.SetActive(true);
             high.SetActive(false);
+            good.SetActive(false);
         }
 
     }

@@ -225,10 +225,12 @@ public class revardlobby : MonoBehaviour, IRewardedVideoAdListener {
 	}
 	
 	/// <summary>
-	/// The reward runs on every close, whatever isFinished says.
+	/// The reward runs only when the video was watched to the end.
 	/// </summary>
 	public void onRewardedVideoClosed(bool isFinished) {
-		ShowAds();
+		if (isFinished) {
+			ShowAds();
+		}
 		Debug.Log("Rewarded Video closed, finished:" + isFinished);
 	}
 	

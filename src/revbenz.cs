@@ -86,7 +86,9 @@ public class revbenz : MonoBehaviour, IRewardedVideoAdListener {
 	}
 	
 	public void onRewardedVideoClosed(bool isFinished) {
-		fuelson();
+		if (isFinished) {
+			fuelson();
+		}
 	}
 	
 	public void onRewardedVideoFinished(int amount, string name) {

@@ -83,10 +83,12 @@ public class revdamage : MonoBehaviour, IRewardedVideoAdListener {
 	}
 	
 	/// <summary>
-	/// Repairs on every close, whether or not the video finished.
+	/// Repairs only when the video was watched to the end.
 	/// </summary>
 	public void onRewardedVideoClosed(bool isFinished) {
-		damageon();
+		if (isFinished) {
+			damageon();
+		}
 	}
 	
 	public void onRewardedVideoFinished(int amount, string name) {

@@ -118,7 +118,9 @@ public class revx2offline : MonoBehaviour, IRewardedVideoAdListener {
 	public void onRewardedVideoClosed(bool isFinished) {
 		// Disabled first so the button cannot be pressed again before this object is hidden.
 		buttons.interactable=false;
-		pocazal();
+		if (isFinished) {
+			pocazal();
+		}
 		Debug.Log("Rewarded Video closed, finished:" + isFinished);
 	}
 	

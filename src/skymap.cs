@@ -187,15 +187,14 @@ public class skymap : MonoBehaviour
         ModeEverevomet.SetActive(true);
         GameUI.SetActive(false);
         TextGame.SetActive(false);
-        // Every mode group except Waypoint is hidden here. Waypoint objects stay as placed in the
-        // scene until _StartRegim runs.
+        // Every mode group is hidden here until _StartRegim shows the chosen one.
         for (int a = 0; (a < Cargo.Length); a = (a + 1))
         {
             Cargo[a].SetActive(false);
         }
-        for (int b = 0; (b < Trophy.Length); b = (b + 1))
+        for (int b = 0; (b < Waypoint.Length); b = (b + 1))
         {
-            Trophy[b].SetActive(false);
+            Waypoint[b].SetActive(false);
         }
         for (int c = 0; (c < Free.Length); c = (c + 1))
         {
@@ -398,12 +397,13 @@ public class skymap : MonoBehaviour
     }
     
     /// <summary>
-    /// Both branches read player's fields, so player needs to be assigned before this runs.
+    /// Finds the player first when it is not assigned yet, then shows its trailer and texts.
     /// </summary>
     public void StartGam()
     {
         if ((player == null))
         {
+            _Find();
             player.Trailer.SetActive(true);
             player.gruz[0].SetActive(true);
             Revard.text = ("" + player.Price);

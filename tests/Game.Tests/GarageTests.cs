@@ -143,6 +143,7 @@ public class GarageTests : SceneTest
     {
         TestItem bumper = null;
         var g = Garage(fit: c => bumper = Bumper(c));
+        bumper.item[2].onlyctistal = true;
         var rcc = C[0].GetComponent<RCC_CarControllerV3>();
         Assert.Equal(150, rcc.PROTECTION[0]);
         g.SendMessage("_OnCustomize", "Bumper");
@@ -157,6 +158,7 @@ public class GarageTests : SceneTest
         Assert.Equal(3, Pref("PickupBumperSteel"));
         Assert.True(On(S.Install) && !On(S.BuyM));
         g.SendMessage("Next"); Host.Step();
+        Assert.True(On(S.BuyC) && S.pricecristal.enabled && !On(S.BuyM) && !S.pricemoney.enabled);
         g.SendMessage("_BuyCristal"); Host.Step();
         Assert.Equal(0, Pref("Cristal"));
         Assert.Equal(3, Pref("PickupBumperArmor"));
@@ -246,6 +248,12 @@ public class GarageTests : SceneTest
         Assert.Equal(Color.red, ci.Mat.material.color);
         ci.SendMessage("Save");
         Assert.Equal("#FF0000", PlayerPrefs.GetString("Color"));
+        g.SendMessage("poisk", "Paint");
+        S.ColorRGB[0].value = 0;
+        Host.Step(); Host.Step();
+        g.SendMessage("_Install"); Host.Step();
+        Assert.Equal("#008000", PlayerPrefs.GetString("PickupColor"));
+        Assert.False(S.IsColor || ErrorLogged(""));
     }
 
     [Fact] // J5: experience gain, level-up with reward, sss

@@ -1,5 +1,6 @@
 using System;
 using AppodealAds.Unity.Api;
+using AppodealAds.Unity.Common;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
@@ -165,7 +166,7 @@ public class HudTests : SceneTest
         Assert.True(!ui._Gridroudar.gameObject.activeSelf && rcc.curHealth == 100);
     }
 
-    [Fact] // J21: rewarded videos refuel, repair and add the run's money again on a later frame
+    [Fact] // J21: rewarded videos refuel, repair and add the run's money again on a later frame; closed early they grant nothing
     public void RewardedRefuelRepairDouble()
     {
         Hud();
@@ -181,6 +182,9 @@ public class HudTests : SceneTest
         Host.Step();
         Assert.True(bg.GetComponent<Button>().interactable && x.buttons.interactable);
         rcc.fuelInput = 0.2f; rcc.canControl = false; rcc.curHealth = 10;
+        ObscuredPrefs.SetInt("Money", 1200);
+        foreach (IRewardedVideoAdListener l in new IRewardedVideoAdListener[] { b, d, x }) l.onRewardedVideoClosed(false);
+        Assert.True(rcc.fuelInput == 0.2f && rcc.curHealth == 10 && ObscuredPrefs.GetInt("Money") == 1200 && xg.activeSelf);
         b.pokaz();
         Assert.Equal(0.2f, rcc.fuelInput);
         Host.Step();
@@ -188,7 +192,6 @@ public class HudTests : SceneTest
         d.pokaz();
         Host.Step();
         Assert.Equal(100, rcc.curHealth);
-        ObscuredPrefs.SetInt("Money", 1200);
         x.pokaz();
         Host.Step();
         Assert.Equal(1700, ObscuredPrefs.GetInt("Money"));
@@ -200,13 +203,16 @@ public class HudTests : SceneTest
     {
         PlayerPrefs.SetInt("Network", 1); ObscuredPrefs.SetInt("NivaWheels", 1);
         var parts = Objects(2);
+        TestItem t = null;
         Hud(c =>
         {
-            var t = c.AddComponent<TestItem>();
+            t = c.AddComponent<TestItem>();
             t.Pv = c.GetComponent<PhotonView>(); t.Nc = c.GetComponent<NameCAR>(); t.ItemName = "Wheels";
             t.item = new[] { new ittest { item = new[] { parts[0] } }, new ittest { item = new[] { parts[1] } } };
         });
         Assert.True(parts[1].activeSelf && !parts[0].activeSelf);
+        t.Pv.RPC("_ON", PhotonTargets.AllBuffered, 0, null, 0); // another player's choice for this car
+        Assert.True(parts[0].activeSelf && !parts[1].activeSelf);
         Assert.Same(tock.T[1], leb.A); Assert.False(ln.Light.activeSelf);
         ui.LightOnOff();
         Assert.True(ln.Light.activeSelf && ln.RearLight.day_n && ui._Light.color == Color.red);

@@ -46,7 +46,7 @@ public class LevelTests : SceneTest
     {
         var s = Sky(); var p = Player();
         Assert.True(s._Cargo && s.ModeEverevomet.activeSelf && !s.Cargo[0].activeSelf);
-        s._Find(); s._StartRegim(); s.OnsCargo();
+        s.StartGam(); s._StartRegim();
         Assert.Equal(("900", "FROM 10 TO 20", "HARD"), (s.Revard.text, s.Eperience.text, s.Slojno.text));
         Assert.True(p.gruz[0].activeSelf && p.Trailer.activeSelf && s.StartGame[0].activeSelf && s.Cargo[1].activeSelf && !p.RCC.canControl);
         s.Cargoup(); s.OnsCargo();

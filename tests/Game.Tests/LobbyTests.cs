@@ -54,6 +54,7 @@ public class LobbyTests : SceneTest
         Assert.Equal(5000, Money);
         Assert.Equal("Rider2", n.Nick.text);
         Assert.Equal(1f, ObscuredPrefs.GetFloat("ColorNickB"));
+        Nick(0, 1);
         Assert.Equal(51f, ObscuredPrefs.GetFloat("ColorNickG2"));
     }
 
@@ -255,6 +256,7 @@ public class LobbyTests : SceneTest
         Assert.False(r.buttons[1].interactable);
         Assert.Equal(Color.white, r.MoneyText[0].color);
         Assert.Equal(Color.black, r.MoneyText[1].color);
+        r.onRewardedVideoClosed(false);
         r.BoolFalsePokaz();
         Assert.Equal(0, Money);
         Host.Step();

@@ -114,7 +114,7 @@ public class WorldTests : SceneTest
         Assert.False(ms.Convas.activeSelf); Assert.Equal(0.01f, w.mats.GetFloat("_Glossiness"));
         foreach (Component c in new Component[] { fog, gz, ms, tr, bo }) T(c, "Enter", "Player");
         foreach (Component c in new Component[] { tt, gg, gg, og }) T(c, "Stay", "Player");
-        T(off, "Enter", "Windshield"); T(al, "Enter", "Windshield"); T(w, "Enter", "waters");
+        T(al, "Exit", "Player"); T(off, "Enter", "Windshield"); T(al, "Enter", "Windshield"); T(al, "Exit", "Player"); T(w, "Enter", "waters");
         Assert.True(fogR.enabled && gzR.enabled && ms.Convas.activeSelf && tr.news.activeSelf && wm.Boloto);
         Assert.False(ms.GetComponent<MeshRenderer>().enabled || tr.old.activeSelf || off.particula.activeSelf || w.graz.activeSelf);
         Assert.Equal(0f, img.crossFadeTarget); Assert.Same(tt.materialArray, tt.mc.sharedMaterial); Assert.Equal(0.91f, w.mats.GetFloat("_Glossiness"));
@@ -124,6 +124,8 @@ public class WorldTests : SceneTest
         Assert.False(fogR.enabled || gzR.enabled || ms.Convas.activeSelf || wm.Boloto || gg.pb[1].enabled || gg.high.activeSelf || og.pb.enabled);
         Assert.True(ms.GetComponent<MeshRenderer>().enabled && off.particula.activeSelf && w.graz.activeSelf && gg.fake.activeSelf && og.fake.activeSelf);
         Assert.Equal(1f, img.crossFadeTarget); Assert.Same(tt.materialArray1, tt.mc.sharedMaterial); Assert.Equal(0.01f, w.mats.GetFloat("_Glossiness"));
+        gg.graphics = 0; T(gg, "Stay", "Player"); T(gg, "Exit", "Player");
+        Assert.True(!gg.good.activeSelf && gg.fake.activeSelf);
         ms.SendMessage("ZadanieOn");
         Assert.True(ms.Zadanie.activeSelf); Assert.False(ms.GetComponent<BoxCollider>().enabled || ms.GetComponent<MeshRenderer>().enabled);
     }
@@ -226,10 +228,10 @@ public class WorldTests : SceneTest
         for (int i = 0; i < 4; i++) t[2 * i + 1].position = new Vector3(0, 0.5f * i, 0);
         p.FL_A = t[0]; p.FL_B = t[1]; p.FR_A = t[2]; p.FR_B = t[3]; p.RL_A = t[4]; p.RL_B = t[5]; p.RR_A = t[6]; p.RR_B = t[7];
         p.FL = t[8]; p.FR = t[9]; p.RL = t[10]; p.RR = t[11]; p.Test = 2; t[8].localScale = new Vector3(3, 1, 3);
-        var target = new GameObject("target").transform; target.localPosition = new Vector3(1, 2, 3);
+        var target = new GameObject("target").transform; target.localPosition = new Vector3(1, 2, 3); target.rotation = Quaternion.Euler(0, 40, 0);
         var la = New<LockAt>(); la.TR = target; la.x = la.y = la.z = 1;
         var ft = New<FollowTarget>(); ft.target = target; ft.Distance = 1; ft.Height = 2; ft.Bok = 3; ft.RotX = 10; ft.RotY = -28;
-        var rc = New<RiverCenter>(); var rb = rc.gameObject.AddComponent<Rigidbody>(); rc.transform.position = new Vector3(5, 0, 0);
+        var rc = New<RiverCenter>(); var rb = rc.gameObject.AddComponent<Rigidbody>(); rc.transform.position = new Vector3(5, 0, 0); rb.centerOfMass = new Vector3(0, -0.5f, 0);
         var ls = Obj("wire"); var lr = ls.AddComponent<LineRenderer>(); var pole = ls.AddComponent<LineStolb>(); pole.T = 3;
         foreach (Tocks tk in Parts<Tocks>(2)) { tk.tock = new GameObject().transform; tk.tock.position = new Vector3(pole.points.Count + 1, 4, 0); pole.points.Add(tk.transform); }
         Load(ls);
@@ -237,9 +239,9 @@ public class WorldTests : SceneTest
         Assert.Equal(new[] { 0f, 1f, 2f, 3f }, new[] { p.FL, p.FR, p.RL, p.RR }.Select(s => s.localScale.y).ToArray());
         Assert.Equal(3f, p.FL.localScale.x);
         Near(new Vector3(2, 3, 4), la.transform.localPosition);
-        Near(new Vector3(2, 4, 6), ft.transform.position); Near(new Vector3(10, 30, 0), ft.transform.eulerAngles);
-        rc.transform.position = Vector3.zero; Host.Step();
-        Near(new Vector3(5, 0, 0), rb.centerOfMass);
+        Near(new Vector3(2, 4, 6), ft.transform.position); Near(Quaternion.Euler(10, 68, 0) * Vector3.forward, ft.transform.forward);
+        rb.centerOfMass = Vector3.one; Host.Step();
+        Near(new Vector3(0, -0.5f, 0), rb.centerOfMass);
         Assert.Equal(3, lr.positionCount); Assert.False(pole.enabled);
         Near(new Vector3(1, 4, 0), lr.GetPosition(0)); Near(new Vector3(2, 4, 0), lr.GetPosition(1));
     }

@@ -21,7 +21,7 @@ namespace UnityStandardAssets.Utility
         {
             // The offset is in world axes and does not rotate with the target.
             transform.position = target.position + new Vector3(Distance,Height, Bok);
-            transform.rotation = Quaternion.Euler(RotX, target.position.y - RotY, RotZ);
+            transform.rotation = Quaternion.Euler(RotX, target.eulerAngles.y - RotY, RotZ);
         }
     }
 }
