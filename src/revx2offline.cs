@@ -116,7 +116,8 @@ public class revx2offline : MonoBehaviour, IRewardedVideoAdListener {
 	}
 	
 	public void onRewardedVideoClosed(bool isFinished) {
-		// Disabled first so the button cannot be pressed again before this object is hidden.
+		// Disabled first so the button cannot be pressed again before a finished video hides this
+		// object; after an early close LateUpdate enables it again.
 		buttons.interactable=false;
 		if (isFinished) {
 			pocazal();
