@@ -12,43 +12,43 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
     public void Start()
     {
         this._image = base.GetComponent<Image>();
-        Texture2D texture2D = this._image.sprite.texture;
-        bool flag = false;
-        if (texture2D != null)
+        Texture2D texture = this._image.sprite.texture;
+        bool unreadable = false;
+        if (texture != null)
         {
             try
             {
                 // Throws on a texture that isn't CPU-readable. The pixels are discarded; only
                 // readability is checked.
-                texture2D.GetPixels32();
+                texture.GetPixels32();
             }
             catch (UnityException ex)
             {
                 Debug.LogError(ex.Message);
-                flag = true;
+                unreadable = true;
             }
         }
         else
         {
-            flag = true;
+            unreadable = true;
         }
-        if (flag)
+        if (unreadable)
         {
             Debug.LogError("This script need an Image with a readbale Texture2D to work.");
         }
     }
 
-    public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+    public bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
     {
-        Vector2 vector;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(this._image.rectTransform, sp, eventCamera, out vector);
+        Vector2 localPoint;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(this._image.rectTransform, screenPoint, eventCamera, out localPoint);
         // Maps the local point to 0..1 when local coordinates run from -width to 0: x = -25 on
         // width 100 gives 0.75.
-        Vector2 vector2 = new Vector2(1f + vector.x / this._image.rectTransform.rect.width, 1f + vector.y / this._image.rectTransform.rect.height);
+        Vector2 rectPoint = new Vector2(1f + localPoint.x / this._image.rectTransform.rect.width, 1f + localPoint.y / this._image.rectTransform.rect.height);
         // Offsets by the sprite rect, so atlas-packed sprites sample their own region.
-        Vector2 vector3 = new Vector2(this._image.sprite.rect.x + vector2.x * this._image.sprite.rect.width, this._image.sprite.rect.y + vector2.y * this._image.sprite.rect.height);
-        vector3.x /= (float)this._image.sprite.texture.width;
-        vector3.y /= (float)this._image.sprite.texture.height;
-        return this._image.sprite.texture.GetPixelBilinear(vector3.x, vector3.y).a > 0.1f;
+        Vector2 uv = new Vector2(this._image.sprite.rect.x + rectPoint.x * this._image.sprite.rect.width, this._image.sprite.rect.y + rectPoint.y * this._image.sprite.rect.height);
+        uv.x /= (float)this._image.sprite.texture.width;
+        uv.y /= (float)this._image.sprite.texture.height;
+        return this._image.sprite.texture.GetPixelBilinear(uv.x, uv.y).a > 0.1f;
     }
 }

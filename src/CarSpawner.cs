@@ -17,8 +17,8 @@ public class CarSpawner : MonoBehaviour
     {
         Transform transform = gameObject.transform;
         // Spawns at this object's position and rotation.
-        GameObject obj = Object.Instantiate(Car[_Car]);
-        obj.transform.position = transform.position;
-        obj.transform.rotation = transform.rotation;
+        GameObject car = Object.Instantiate(Car[_Car]);
+        car.transform.position = transform.position;
+        car.transform.rotation = transform.rotation;
     }
 }

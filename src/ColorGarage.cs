@@ -27,19 +27,19 @@ public class ColorGarage : MonoBehaviour
 	private void LateUpdate()
 	{
 		Vector3 mousePosition = Input.mousePosition;
-		float num = (float)Screen.width * 0.5f;
-		float num2 = (float)Screen.height * 0.5f;
+		float halfWidth = (float)Screen.width * 0.5f;
+		float halfHeight = (float)Screen.height * 0.5f;
 		// Only the cursor right of and above centre counts, since the rest clamps to 0. For
 		// example, x 1440 on a 1920 screen gives (1440-960)/960 = 0.5.
-		x = Mathf.Clamp((mousePosition.x - num) / num, 0f, 1f);
-		float num3 = Mathf.Clamp((mousePosition.y - num2) / num2, 0f, 1f);
+		x = Mathf.Clamp((mousePosition.x - halfWidth) / halfWidth, 0f, 1f);
+		float y = Mathf.Clamp((mousePosition.y - halfHeight) / halfHeight, 0f, 1f);
 		// Eases toward the target at 5 times deltaTime each frame.
-		mRot = Vector2.Lerp(mRot, new Vector2(x, num3), Time.deltaTime * 5f);
+		mRot = Vector2.Lerp(mRot, new Vector2(x, y), Time.deltaTime * 5f);
 		mTrans.localRotation = mStart * Quaternion.Euler(0f - mRot.y * range.y, mRot.x * range.x, 0f);
 		// Slots 0 and 2 are rewritten every frame and slot 1 is the fixed blend target, so both
 		// arrays need these indices.
 		Color_Finished[0] = Color.Lerp(Day_Smena[0], Day_Smena[1], x);
-		Color_Finished[2] = Color.Lerp(Color_Finished[0], Color_Finished[1], num3);
+		Color_Finished[2] = Color.Lerp(Color_Finished[0], Color_Finished[1], y);
 		RenderSettings.ambientSkyColor = Color_Finished[2];
 		Directional.color = Color_Finished[2];
 	}

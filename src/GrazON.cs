@@ -41,22 +41,22 @@ public class GrazON : MonoBehaviour
             return;
         }
 
-        int num = 0;
-        num = 0;
-        while (num < wheel1.Length)
+        int i = 0;
+        i = 0;
+        while (i < wheel1.Length)
         {
             // Casts forward from each wheel with no length limit. Only hits on a PsoftBody deform.
-            Ray ray = new Ray(wheel1[num].transform.position, wheel1[num].transform.forward);
+            Ray ray = new Ray(wheel1[i].transform.position, wheel1[i].transform.forward);
             if (Physics.Raycast(ray, out RaycastHit hitInfo))
             {
-                PsoftBody component = hitInfo.transform.GetComponent<PsoftBody>();
-                if ((bool)component)
+                PsoftBody softBody = hitInfo.transform.GetComponent<PsoftBody>();
+                if ((bool)softBody)
                 {
-                    component.DeformAtPoint(hitInfo.point, hitInfo.normal, one, 1f, false, 0f);
+                    softBody.DeformAtPoint(hitInfo.point, hitInfo.normal, one, 1f, false, 0f);
                 }
             }
 
-            num++;
+            i++;
         }
     }
 }

@@ -17,10 +17,10 @@ public class LineStolb : MonoBehaviour
         lineRenderer.positionCount = T;
         for (int i = 0; i < points.Count; i++)
         {
-            Transform transform = points[i];
+            Transform point = points[i];
             // Each point needs a Tocks component. Its tock transform supplies the vertex.
-            Transform transform2 = transform.GetComponent<Tocks>().tock.transform;
-            lineRenderer.SetPosition(i, transform2.position);
+            Transform tock = point.GetComponent<Tocks>().tock.transform;
+            lineRenderer.SetPosition(i, tock.position);
         }
 
         // Vertices are set once, then the component disables itself.

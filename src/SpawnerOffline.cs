@@ -14,13 +14,13 @@ public class SpawnerOffline : MonoBehaviour
 
     private void Start()
     {
-        int num = PlayerPrefs.GetInt("PlayerID");
+        int playerID = PlayerPrefs.GetInt("PlayerID");
         // Integer Random.Range excludes 4, so only the first four spawn points are used and at
         // least four are needed.
-        Transform obj = SpawnPoints[Random.Range(0, 4)];
-        x = obj.position.x;
-        y = obj.position.y;
-        z = obj.position.z;
-        Object.Instantiate(Player[num], new Vector3(x, y, z), Quaternion.identity);
+        Transform spawnPoint = SpawnPoints[Random.Range(0, 4)];
+        x = spawnPoint.position.x;
+        y = spawnPoint.position.y;
+        z = spawnPoint.position.z;
+        Object.Instantiate(Player[playerID], new Vector3(x, y, z), Quaternion.identity);
     }
 }

@@ -960,7 +960,7 @@ public class skymap : MonoBehaviour
     /// </summary>
     public void _Find()
     {
-        GameObject gameObject = GameObject.FindWithTag("Player");
-        player = gameObject.GetComponent<GamePlayerSet>();
+        GameObject playerObject = GameObject.FindWithTag("Player");
+        player = playerObject.GetComponent<GamePlayerSet>();
     }
 }
