@@ -47,8 +47,8 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
         Vector2 rectPoint = new Vector2(1f + localPoint.x / this._image.rectTransform.rect.width, 1f + localPoint.y / this._image.rectTransform.rect.height);
         // Offsets by the sprite rect, so atlas-packed sprites sample their own region.
         Vector2 uv = new Vector2(this._image.sprite.rect.x + rectPoint.x * this._image.sprite.rect.width, this._image.sprite.rect.y + rectPoint.y * this._image.sprite.rect.height);
-        uv.x /= (float)this._image.sprite.texture.width;
-        uv.y /= (float)this._image.sprite.texture.height;
+        uv.x /= this._image.sprite.texture.width;
+        uv.y /= this._image.sprite.texture.height;
         return this._image.sprite.texture.GetPixelBilinear(uv.x, uv.y).a > 0.1f;
     }
 }

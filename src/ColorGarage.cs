@@ -27,8 +27,8 @@ public class ColorGarage : MonoBehaviour
 	private void LateUpdate()
 	{
 		Vector3 mousePosition = Input.mousePosition;
-		float halfWidth = (float)Screen.width * 0.5f;
-		float halfHeight = (float)Screen.height * 0.5f;
+		float halfWidth = Screen.width * 0.5f;
+		float halfHeight = Screen.height * 0.5f;
 		// Only the cursor right of and above centre counts, since the rest clamps to 0. For
 		// example, x 1440 on a 1920 screen gives (1440-960)/960 = 0.5.
 		x = Mathf.Clamp((mousePosition.x - halfWidth) / halfWidth, 0f, 1f);

@@ -23,23 +23,23 @@ public class ColorItem : MonoBehaviour {
 		if(ColorUtility.TryParseHtmlString(Test, out color))
 		{
 			Mat.material.color = color;
-			Color32 color32 = (Color32)color;
+			Color32 color32 = color;
 			// Sliders take 0–255 values, matching the division by 255 in Update.
-			_R.value = (float)color32.r;
-			_G.value = (float)color32.g;
-			_B.value = (float)color32.b;
+			_R.value = color32.r;
+			_G.value = color32.g;
+			_B.value = color32.b;
 		}
 	}
 	void Update()
 	{
 		if (On == true) 
 		{
-			R = (float)_R.value;
-			G = (float)_G.value;
-			B = (float)_B.value;
+			R = _R.value;
+			G = _G.value;
+			B = _B.value;
 			// Test holds the hex of the colour from the previous frame, before this frame's slider
 			// values.
-			Test = ColorToHex((Color32)color);
+			Test = ColorToHex(color);
 			if(ColorUtility.TryParseHtmlString(Test, out color))
 			{
 				

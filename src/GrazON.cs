@@ -50,7 +50,7 @@ public class GrazON : MonoBehaviour
             if (Physics.Raycast(ray, out RaycastHit hitInfo))
             {
                 PsoftBody softBody = hitInfo.transform.GetComponent<PsoftBody>();
-                if ((bool)softBody)
+                if (softBody)
                 {
                     softBody.DeformAtPoint(hitInfo.point, hitInfo.normal, one, 1f, false, 0f);
                 }

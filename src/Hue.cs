@@ -24,7 +24,7 @@ public class Hue : MonoBehaviour
         int i = (int)sector;
         // Position inside the 60-degree sector. For example, h = 90 gives sector 1.5, i = 1 and f
         // = 0.5.
-        float f = sector - (float)i;
+        float f = sector - i;
 
         float p = v * (1f - s);
         float q = v * (1f - s * f);

@@ -260,7 +260,7 @@ public class Shops : MonoBehaviour
                 ColorRGB[c].gameObject.SetActive(true);
                 // Converting to Color32 puts the channels in 0–255, the same range LateUpdate
                 // divides by 255.
-                Color32 cc = (Color32)item.item[i].item[0].GetComponent<MeshRenderer>().material.color;
+                Color32 cc = item.item[i].item[0].GetComponent<MeshRenderer>().material.color;
                 ColorRGB[0].value = cc.r;
                 ColorRGB[1].value = cc.g;
                 ColorRGB[2].value = cc.b;

@@ -356,7 +356,7 @@ public class UI_Convas : MonoBehaviour {
             float Litr = Rcc.fuels1 *Rcc.MaxLitr[Rcc._Engine];
             int i = (int)Litr;
             Damege.text = "" + (Rcc.maxHealth - Rcc.curHealth) + "/" + Rcc.maxHealth;
-            Fuels.text = "" + (int)i + "/" + Rcc.MaxLitr[Rcc._Engine];
+            Fuels.text = "" + i + "/" + Rcc.MaxLitr[Rcc._Engine];
 
             if(Rcc.curHealth <= 3)
             {

@@ -14,7 +14,7 @@ public static class PhotonNetwork
             Debug.LogError("Failed to Instantiate prefab: " + prefabName + ". Verify the prefab is in a Resources folder.");
             return null;
         }
-        return (GameObject)Object.Instantiate(original, position, rotation);
+        return Object.Instantiate(original, position, rotation);
     }
 
     public static void Destroy(GameObject targetGo)
