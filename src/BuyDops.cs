@@ -22,7 +22,7 @@ public class BuyDops : MonoBehaviour
 		// Creates both counters at zero on first run, so later increments start from a stored key.
 		if (ObscuredPrefs.HasKey("RepairKit"))
 		{
-			int value = ObscuredPrefs.GetInt("RepairKit");
+			ObscuredPrefs.GetInt("RepairKit");
 		} else
 		{
 			ObscuredPrefs.SetInt ("RepairKit", 0);
@@ -30,7 +30,7 @@ public class BuyDops : MonoBehaviour
 
 		if (ObscuredPrefs.HasKey("Canistr"))
 		{
-			int value = ObscuredPrefs.GetInt("Canistr");
+			ObscuredPrefs.GetInt("Canistr");
 		} else
 		{
 			ObscuredPrefs.SetInt ("Canistr", 0);

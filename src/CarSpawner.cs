@@ -15,7 +15,6 @@ public class CarSpawner : MonoBehaviour
 
     private void Start()
     {
-        Transform transform = gameObject.transform;
         // Spawns at this object's position and rotation.
         GameObject car = Object.Instantiate(Car[_Car]);
         car.transform.position = transform.position;

@@ -51,8 +51,7 @@ public class ColorItem : MonoBehaviour {
 	string ColorToHex(Color32 color)
 	{
 		// For example, (255, 128, 0) gives "#FF8000". Alpha adds two more digits.
-		string hex = displayAlpha ? string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", color.r, color.g, color.b, color.a) : string.Format("#{0:X2}{1:X2}{2:X2}", color.r, color.g, color.b);
-		return hex;
+		return displayAlpha ? string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", color.r, color.g, color.b, color.a) : string.Format("#{0:X2}{1:X2}{2:X2}", color.r, color.g, color.b);
 	}
 
 	public void Save()

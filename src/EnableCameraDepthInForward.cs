@@ -16,7 +16,7 @@ public class EnableCameraDepthInForward : MonoBehaviour
     {
         if(PlayerPrefs.HasKey("SetWater") == true)
         {
-            int Setting = PlayerPrefs.GetInt("SetWater");
+            PlayerPrefs.GetInt("SetWater");
         }
         else
         {

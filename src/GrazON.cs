@@ -42,7 +42,6 @@ public class GrazON : MonoBehaviour
         }
 
         int i = 0;
-        i = 0;
         while (i < wheel1.Length)
         {
             // Casts forward from each wheel with no length limit. Only hits on a PsoftBody deform.

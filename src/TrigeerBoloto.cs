@@ -11,14 +11,12 @@ public class TrigeerBoloto : MonoBehaviour {
         {
             if (Player == null)
             {
-                GameObject _Player = GameObject.FindWithTag("Player");
-                Player = _Player;
+                Player = GameObject.FindWithTag("Player");
                 _Start(0);
             }
             else
             {
-                wheelmass Wheel = Player.GetComponent<wheelmass>();
-                Wheel.Boloto = true;
+                Player.GetComponent<wheelmass>().Boloto = true;
             }
         }
 
@@ -26,14 +24,12 @@ public class TrigeerBoloto : MonoBehaviour {
         {
             if (Player == null)
             {
-                GameObject _Player = GameObject.FindWithTag("Player");
-                Player = _Player;
+                Player = GameObject.FindWithTag("Player");
                 _Start(1);
             }
             else
             {
-                wheelmass Wheel = Player.GetComponent<wheelmass>();
-                Wheel.Boloto = false;
+                Player.GetComponent<wheelmass>().Boloto = false;
             }
         }
     }

@@ -25,8 +25,7 @@ public class UI_Car : MonoBehaviour {
     {
         if (UIConvas == null)
         {
-            GameObject Convar = GameObject.FindWithTag("Convas");
-            UIConvas = Convar.GetComponent<UI_Convas>();
+            UIConvas = GameObject.FindWithTag("Convas").GetComponent<UI_Convas>();
             _Start();
         }
         else

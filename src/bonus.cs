@@ -43,8 +43,7 @@ public class bonus : MonoBehaviour {
     {
         PlayerPrefs.SetString("bonus", "1");
         PlayerPrefs.SetInt("Truck25", 3);
-        int a = 10000;
-        AddCoins(a);
+        AddCoins(10000);
         restart();
     }
 

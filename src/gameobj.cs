@@ -5,11 +5,11 @@ public class gameobj : Photon.MonoBehaviour {
     public gameobj go;
     // Use this for initialization
 	void Start () {
-        // Only the owner spawns the networked prefab "1"; the local var hides the field go, which
-        // is only used to disable this component on other clients.
+        // Only the owner spawns the networked prefab "1"; the field go is only used to disable this
+        // component on other clients.
         if (photonView.isMine)
         {
-            var go = PhotonNetwork.Instantiate("1", Vector3.zero, Quaternion.identity, 0);
+            PhotonNetwork.Instantiate("1", Vector3.zero, Quaternion.identity, 0);
         }
         else
          {
