@@ -83,49 +83,49 @@ public class TestItem : MonoBehaviour
         PlayerName = Nc.Name;
         // Sets first-run defaults: ItemName+0 is seeded to 3 and ItemName+Name to 0. The GetInt
         // results are discarded; only whether the key exists matters.
-        if ((ObscuredPrefs.HasKey(PlayerName + (ItemName + 0)) == true))
+        if (ObscuredPrefs.HasKey(PlayerName + ItemName + 0) == true)
         {
-            ObscuredPrefs.GetInt((PlayerName + (ItemName + 0)));
+            ObscuredPrefs.GetInt(PlayerName + ItemName + 0);
         }
         else
         {
-            ObscuredPrefs.SetInt((PlayerName + (ItemName + 0)), 3);
+            ObscuredPrefs.SetInt(PlayerName + ItemName + 0, 3);
         }
-        if ((ObscuredPrefs.HasKey(PlayerName + (ItemName + Name)) == true))
+        if (ObscuredPrefs.HasKey(PlayerName + ItemName + Name) == true)
         {
-            ObscuredPrefs.GetInt((PlayerName + (ItemName + Name)));
+            ObscuredPrefs.GetInt(PlayerName + ItemName + Name);
         }
         else
         {
-            ObscuredPrefs.SetInt((PlayerName + (ItemName + Name)), 0);
+            ObscuredPrefs.SetInt(PlayerName + ItemName + Name, 0);
         }
         // Paint and decal keys are seeded the same way, and then read into _Color and Naklei.
-        if ((IsColor == true))
+        if (IsColor == true)
         {
-            if ((PlayerPrefs.HasKey((PlayerName + "Color")) == true))
+            if (PlayerPrefs.HasKey(PlayerName + "Color") == true)
             {
-                PlayerPrefs.GetString((PlayerName + "Color"));
+                PlayerPrefs.GetString(PlayerName + "Color");
             }
             else
             {
-                PlayerPrefs.SetString((PlayerName + "Color"), Startcolor);
+                PlayerPrefs.SetString(PlayerName + "Color", Startcolor);
             }
-            if ((PlayerPrefs.HasKey((PlayerName + "Naklei")) == true))
+            if (PlayerPrefs.HasKey(PlayerName + "Naklei") == true)
             {
-                PlayerPrefs.GetInt((PlayerName + "Naklei"));
+                PlayerPrefs.GetInt(PlayerName + "Naklei");
             }
             else
             {
-                PlayerPrefs.SetInt((PlayerName + "Naklei"), 0);
+                PlayerPrefs.SetInt(PlayerName + "Naklei", 0);
             }
-            Naklei = PlayerPrefs.GetInt((PlayerName + "Naklei"));
-            _Color = PlayerPrefs.GetString((PlayerName + "Color"));
+            Naklei = PlayerPrefs.GetInt(PlayerName + "Naklei");
+            _Color = PlayerPrefs.GetString(PlayerName + "Color");
         }
         // i is read from the key PlayerName+ItemName, with no suffix, and is 0 when that key is
         // missing. i indexes item and every per-part array, so those arrays need at least i+1
         // entries.
-        i = ObscuredPrefs.GetInt((PlayerName + ItemName));
-        if ((Shop == true))
+        i = ObscuredPrefs.GetInt(PlayerName + ItemName);
+        if (Shop == true)
         {
             Name = item[i].Name;
             RecuireLVL = item[i].RecuireLVL;
@@ -137,7 +137,7 @@ public class TestItem : MonoBehaviour
     
     private void _Start()
     {
-        if ((PlayerPrefs.GetInt("Network") == 1))
+        if (PlayerPrefs.GetInt("Network") == 1)
         {
             // AllBuffered makes the call reach players who join later too, so they see the same
             // part. The choice travels with the call, since each player's prefs hold their own.
@@ -153,26 +153,26 @@ public class TestItem : MonoBehaviour
     public void _ON(int i, string _Color, int Naklei)
     {
         // Выключаем все элементы в массиве
-        for (int a = 0; (a < item.Length); a++)
+        for (int a = 0; a < item.Length; a++)
         {
-            for (int b = 0; (b < item[a].item.Length); b++)
+            for (int b = 0; b < item[a].item.Length; b++)
             {
                 item[a].item[b].SetActive(false);
             }
         }
         // Включаем текущий элемент
-        if ((item[i].item.Length > 0))
+        if (item[i].item.Length > 0)
         {
-            for (int c = 0; (c < item[i].item.Length); c++)
+            for (int c = 0; c < item[i].item.Length; c++)
             {
                 item[i].item[c].SetActive(true);
                 // Если это цвет
-                if ((IsColor == true))
+                if (IsColor == true)
                 {
                     // The paint is applied only if _Color parses as an HTML colour such as
                     // "#FF0000". Otherwise the material keeps its colour. The decal and vinyl
                     // textures always come from item[0], indexed by Naklei.
-                    if ((ColorUtility.TryParseHtmlString(_Color, out color) == true))
+                    if (ColorUtility.TryParseHtmlString(_Color, out color) == true)
                     {
                         item[i].item[0].GetComponent<MeshRenderer>().material.color = color;
                         // Устанавливаем текстуры накладок и винила
@@ -183,18 +183,18 @@ public class TestItem : MonoBehaviour
                 else
                 {
                     // Обработка других настроек (PROTECTION, isWheel и т.д.)
-                    if ((PROTECT == true))
+                    if (PROTECT == true)
                     {
                         Nc.GetComponent<RCC_CarControllerV3>().PROTECTION[ID_PROTECTION] = PROTECTION[i];
                     }
-                    if ((isWheel == true))
+                    if (isWheel == true)
                     {
                         // Sp is a struct, so each WheelCollider receives its own copy of these
                         // settings.
                         Sp.targetPosition = 0.47f;
                         Sp.spring = Spring[i];
                         Sp.damper = Damper[i];
-                        for (int d = 0; (d < RWC.Length); d++)
+                        for (int d = 0; d < RWC.Length; d++)
                         {
                             RWC[d].StiffnessItem = ForwSt[i];
                             WC[d].suspensionDistance = SusDist[i];
@@ -217,20 +217,20 @@ public class TestItem : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        if ((Shop == true))
+        if (Shop == true)
         {
-            if ((IsColor == false))
+            if (IsColor == false)
             {
-                if ((PROTECT == true))
+                if (PROTECT == true)
                 {
                     Nc.GetComponent<RCC_CarControllerV3>().PROTECTION[ID_PROTECTION] = PROTECTION[i];
                 }
-                if ((isWheel == true))
+                if (isWheel == true)
                 {
                     Sp.targetPosition = 0.47f;
                     Sp.spring = Spring[i];
                     Sp.damper = Damper[i];
-                    for (int a = 0; (a < RWC.Length); a++)
+                    for (int a = 0; a < RWC.Length; a++)
                     {
                         RWC[a].StiffnessItem = ForwSt[i];
                         WC[a].suspensionDistance = SusDist[i];

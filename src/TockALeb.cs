@@ -26,18 +26,18 @@ public class TockALeb : MonoBehaviour
     
     private void Start()
     {
-        if ((GetComponent<Massives>().Shop == false))
+        if (GetComponent<Massives>().Shop == false)
         {
             foreach (GameObject item in T)
             {
                 // When several are active, the last one in T wins.
-                if ((item.active == true))
+                if (item.active == true)
                 {
                     A = item;
                 }
             }
             // No active point yet, so LateUpdate keeps polling until one appears.
-            if ((A == null))
+            if (A == null)
             {
                 Enabled = true;
             }
@@ -50,7 +50,7 @@ public class TockALeb : MonoBehaviour
     
     private void Active()
     {
-        if ((PlayerPrefs.GetInt("Network") == 1))
+        if (PlayerPrefs.GetInt("Network") == 1)
         {
             // Buffered, so players who join later also attach the winch to A.
             Tock.RPC("_On", PhotonTargets.AllBuffered);
@@ -71,21 +71,21 @@ public class TockALeb : MonoBehaviour
     
     private void LateUpdate()
     {
-        if ((GetComponent<Massives>().Shop == false))
+        if (GetComponent<Massives>().Shop == false)
         {
-            if ((Enabled == true))
+            if (Enabled == true)
             {
-                if ((A == null))
+                if (A == null)
                 {
                     foreach (GameObject item in T)
                     {
-                        if ((item.active == true))
+                        if (item.active == true)
                         {
                             A = item;
                         }
                     }
                     // Enabled is cleared so the link is made only once.
-                    if ((A != null))
+                    if (A != null)
                     {
                         Enabled = false;
                         Active();

@@ -188,23 +188,23 @@ public class skymap : MonoBehaviour
         GameUI.SetActive(false);
         TextGame.SetActive(false);
         // Every mode group is hidden here until _StartRegim shows the chosen one.
-        for (int a = 0; (a < Cargo.Length); a = (a + 1))
+        for (int a = 0; a < Cargo.Length; a++)
         {
             Cargo[a].SetActive(false);
         }
-        for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+        for (int b = 0; b < Waypoint.Length; b++)
         {
             Waypoint[b].SetActive(false);
         }
-        for (int c = 0; (c < Free.Length); c = (c + 1))
+        for (int c = 0; c < Free.Length; c++)
         {
             Free[c].SetActive(false);
         }
-        for (int d = 0; (d < Trial.Length); d = (d + 1))
+        for (int d = 0; d < Trial.Length; d++)
         {
             Trial[d].SetActive(false);
         }
-        for (int e = 0; (e < Trophy.Length); e = (e + 1))
+        for (int e = 0; e < Trophy.Length; e++)
         {
             Trophy[e].SetActive(false);
         }
@@ -236,7 +236,7 @@ public class skymap : MonoBehaviour
                 RenderSettings.ambientMode = UnityEngine.Rendering.AmbientMode.Trilight;
             }
         }
-        if ((fog == false))
+        if (fog == false)
         {
             if (dn)
             {
@@ -323,11 +323,11 @@ public class skymap : MonoBehaviour
     /// </summary>
     public void Back(int i)
     {
-        if ((i == 0))
+        if (i == 0)
         {
             ModeEverevomet.SetActive(true);
             GameUI.SetActive(false);
-            for (int a = 0; (a < StartGame.Length); a = (a + 1))
+            for (int a = 0; a < StartGame.Length; a++)
             {
                 StartGame[a].SetActive(false);
             }
@@ -401,23 +401,23 @@ public class skymap : MonoBehaviour
     /// </summary>
     public void StartGam()
     {
-        if ((player == null))
+        if (player == null)
         {
             _Find();
             player.Trailer.SetActive(true);
             player.gruz[0].SetActive(true);
-            Revard.text = ("" + player.Price);
+            Revard.text = "" + player.Price;
             // The experience range runs from the base value up to double it. For example, _EXP[I]
             // = 50 shows "FROM 50 TO 100".
-            Eperience.text = ("FROM " + (player._EXP[player.I] + (" TO " + (player._EXP[player.I] * 2))));
-            Slojno.text = ("" + player.Slojn);
+            Eperience.text = "FROM " + player._EXP[player.I] + " TO " + player._EXP[player.I] * 2;
+            Slojno.text = "" + player.Slojn;
         }
         else
         {
             player.Trailer.SetActive(true);
-            Revard.text = ("" + player.Price);
-            Eperience.text = ("FROM " + (player._EXP[player.I] + (" TO " + (player._EXP[player.I] * 2))));
-            Slojno.text = ("" + player.Slojn);
+            Revard.text = "" + player.Price;
+            Eperience.text = "FROM " + player._EXP[player.I] + " TO " + player._EXP[player.I] * 2;
+            Slojno.text = "" + player.Slojn;
         }
     }
     
@@ -426,17 +426,17 @@ public class skymap : MonoBehaviour
     /// </summary>
     public void OnsCargo()
     {
-        Revard.text = ("" + player.Price);
-        Eperience.text = ("FROM " + (player._EXP[player.I] + (" TO " + (player._EXP[player.I] * 2))));
-        Slojno.text = ("" + player.Slojn);
+        Revard.text = "" + player.Price;
+        Eperience.text = "FROM " + player._EXP[player.I] + " TO " + player._EXP[player.I] * 2;
+        Slojno.text = "" + player.Slojn;
     }
     
     public void Ons()
     {
-        Revard.text = ("" + player.Price);
+        Revard.text = "" + player.Price;
         // This range always uses _EXP[0] and triples it. For example, 40 shows "FROM 40 TO 120",
         // with the difficulty fixed at EASY.
-        Eperience.text = ("FROM " + (player._EXP[0] + (" TO " + (player._EXP[0] * 3))));
+        Eperience.text = "FROM " + player._EXP[0] + " TO " + player._EXP[0] * 3;
         Slojno.text = "EASY";
     }
     
@@ -452,18 +452,18 @@ public class skymap : MonoBehaviour
     
     public void ONsTrial()
     {
-        Revard.text = ("" + player.Price);
-        Eperience.text = ("FROM " + (player.ExpTrial[player.itrial] + (" TO " + (player.ExpTrial[player.itrial] * 3))));
+        Revard.text = "" + player.Price;
+        Eperience.text = "FROM " + player.ExpTrial[player.itrial] + " TO " + player.ExpTrial[player.itrial] * 3;
         // The shown level number is one more than the saved index, so maptrial 0 shows "1".
-        Slojno.text = ("" + (maptrial + 1));
+        Slojno.text = "" + (maptrial + 1);
     }
     
     public void ONsTrophy()
     {
-        Revard.text = ("" + player.Price);
-        Eperience.text = ("FROM " + (player.ExpTrophy[player.itrophy] + (" TO " + (player.ExpTrophy[player.itrophy] * 3))));
+        Revard.text = "" + player.Price;
+        Eperience.text = "FROM " + player.ExpTrophy[player.itrophy] + " TO " + player.ExpTrophy[player.itrophy] * 3;
         // Same rule for trophies: maptrophy 2 shows "3".
-        Slojno.text = ("" + (maptrophy + 1));
+        Slojno.text = "" + (maptrophy + 1);
     }
     
     /// <summary>
@@ -476,31 +476,31 @@ public class skymap : MonoBehaviour
     {
         if (_Cargo)
         {
-            if ((player == null))
+            if (player == null)
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(true);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(false);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -510,34 +510,34 @@ public class skymap : MonoBehaviour
             }
             else
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(true);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(false);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
                 StartGame[0].SetActive(true);
-                for (int f = 0; (f < player.gruz.Length); f = (f + 1))
+                for (int f = 0; f < player.gruz.Length; f++)
                 {
                     player.gruz[f].SetActive(false);
                 }
@@ -551,31 +551,31 @@ public class skymap : MonoBehaviour
         }
         if (_Waypoint)
         {
-            if ((player == null))
+            if (player == null)
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(false);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(true);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -585,29 +585,29 @@ public class skymap : MonoBehaviour
             }
             else
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(false);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(true);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -619,29 +619,29 @@ public class skymap : MonoBehaviour
         }
         if (_Free)
         {
-            for (int a = 0; (a < Cargo.Length); a = (a + 1))
+            for (int a = 0; a < Cargo.Length; a++)
             {
                 Cargo[a].SetActive(false);
             }
-            for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+            for (int b = 0; b < Waypoint.Length; b++)
             {
                 Waypoint[b].SetActive(false);
             }
-            for (int c = 0; (c < Free.Length); c = (c + 1))
+            for (int c = 0; c < Free.Length; c++)
             {
                 Free[c].SetActive(true);
             }
-            for (int d = 0; (d < Trial.Length); d = (d + 1))
+            for (int d = 0; d < Trial.Length; d++)
             {
                 Trial[d].SetActive(false);
             }
-            for (int e = 0; (e < Trophy.Length); e = (e + 1))
+            for (int e = 0; e < Trophy.Length; e++)
             {
                 Trophy[e].SetActive(false);
             }
             ModeEverevomet.SetActive(false);
             GameUI.SetActive(false);
-            for (int f = 0; (f < StartGame.Length); f = (f + 1))
+            for (int f = 0; f < StartGame.Length; f++)
             {
                 StartGame[f].SetActive(false);
             }
@@ -652,34 +652,34 @@ public class skymap : MonoBehaviour
         }
         if (_Trial)
         {
-            if ((player == null))
+            if (player == null)
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(false);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(false);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
                 // maptrial comes straight from prefs and is used as an index. It has to be below
                 // Trial.Length or this line throws.
                 Trial[maptrial].SetActive(true);
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -689,30 +689,30 @@ public class skymap : MonoBehaviour
             }
             else
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(false);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(false);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
                 Trial[maptrial].SetActive(true);
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -724,25 +724,25 @@ public class skymap : MonoBehaviour
         }
         if (_Trophy)
         {
-            if ((player == null))
+            if (player == null)
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(false);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(false);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
@@ -750,7 +750,7 @@ public class skymap : MonoBehaviour
                 Trophy[maptrophy].SetActive(true);
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -760,30 +760,30 @@ public class skymap : MonoBehaviour
             }
             else
             {
-                for (int a = 0; (a < Cargo.Length); a = (a + 1))
+                for (int a = 0; a < Cargo.Length; a++)
                 {
                     Cargo[a].SetActive(false);
                 }
-                for (int b = 0; (b < Waypoint.Length); b = (b + 1))
+                for (int b = 0; b < Waypoint.Length; b++)
                 {
                     Waypoint[b].SetActive(false);
                 }
-                for (int c = 0; (c < Free.Length); c = (c + 1))
+                for (int c = 0; c < Free.Length; c++)
                 {
                     Free[c].SetActive(false);
                 }
-                for (int d = 0; (d < Trial.Length); d = (d + 1))
+                for (int d = 0; d < Trial.Length; d++)
                 {
                     Trial[d].SetActive(false);
                 }
-                for (int e = 0; (e < Trophy.Length); e = (e + 1))
+                for (int e = 0; e < Trophy.Length; e++)
                 {
                     Trophy[e].SetActive(false);
                 }
                 Trophy[maptrophy].SetActive(true);
                 ModeEverevomet.SetActive(false);
                 GameUI.SetActive(false);
-                for (int f = 0; (f < StartGame.Length); f = (f + 1))
+                for (int f = 0; f < StartGame.Length; f++)
                 {
                     StartGame[f].SetActive(false);
                 }
@@ -816,11 +816,11 @@ public class skymap : MonoBehaviour
     {
         ModeEverevomet.SetActive(false);
         GameUI.SetActive(true);
-        for (int a = 0; (a < StartGame.Length); a = (a + 1))
+        for (int a = 0; a < StartGame.Length; a++)
         {
             StartGame[a].SetActive(false);
         }
-        for (int a = 0; (a < _MUD.Length); a = (a + 1))
+        for (int a = 0; a < _MUD.Length; a++)
         {
             _MUD[a].SetActive(true);
         }
@@ -844,11 +844,11 @@ public class skymap : MonoBehaviour
         {
             ModeEverevomet.SetActive(false);
             GameUI.SetActive(false);
-            for (int a = 0; (a < StartGame.Length); a = (a + 1))
+            for (int a = 0; a < StartGame.Length; a++)
             {
                 StartGame[a].SetActive(false);
             }
-            for (int a = 0; (a < player.gruz.Length); a = (a + 1))
+            for (int a = 0; a < player.gruz.Length; a++)
             {
                 player.gruz[a].SetActive(false);
             }
@@ -857,18 +857,18 @@ public class skymap : MonoBehaviour
             player.RCC.canControl = false;
             FrExit.SetActive(false);
             Finish.SetActive(true);
-            Pri.text = ("" + Price);
-            ExpFinish.text = ("" + EXP);
+            Pri.text = "" + Price;
+            ExpFinish.text = "" + EXP;
         }
         if (_Waypoint)
         {
             ModeEverevomet.SetActive(false);
             GameUI.SetActive(false);
-            for (int a = 0; (a < StartGame.Length); a = (a + 1))
+            for (int a = 0; a < StartGame.Length; a++)
             {
                 StartGame[a].SetActive(false);
             }
-            for (int a = 0; (a < player.gruz.Length); a = (a + 1))
+            for (int a = 0; a < player.gruz.Length; a++)
             {
                 player.gruz[a].SetActive(false);
             }
@@ -877,18 +877,18 @@ public class skymap : MonoBehaviour
             player.RCC.canControl = false;
             FrExit.SetActive(false);
             Finish.SetActive(true);
-            Pri.text = ("" + Price);
-            ExpFinish.text = ("" + EXP);
+            Pri.text = "" + Price;
+            ExpFinish.text = "" + EXP;
         }
         if (_Free)
         {
             ModeEverevomet.SetActive(false);
             GameUI.SetActive(false);
-            for (int a = 0; (a < StartGame.Length); a = (a + 1))
+            for (int a = 0; a < StartGame.Length; a++)
             {
                 StartGame[a].SetActive(false);
             }
-            for (int a = 0; (a < player.gruz.Length); a = (a + 1))
+            for (int a = 0; a < player.gruz.Length; a++)
             {
                 player.gruz[a].SetActive(false);
             }
@@ -897,18 +897,18 @@ public class skymap : MonoBehaviour
             player.RCC.canControl = false;
             FrExit.SetActive(true);
             Finish.SetActive(false);
-            Pri.text = ("" + Price);
-            ExpFinish.text = ("" + EXP);
+            Pri.text = "" + Price;
+            ExpFinish.text = "" + EXP;
         }
         if (_Trial)
         {
             ModeEverevomet.SetActive(false);
             GameUI.SetActive(false);
-            for (int a = 0; (a < StartGame.Length); a = (a + 1))
+            for (int a = 0; a < StartGame.Length; a++)
             {
                 StartGame[a].SetActive(false);
             }
-            for (int a = 0; (a < player.gruz.Length); a = (a + 1))
+            for (int a = 0; a < player.gruz.Length; a++)
             {
                 player.gruz[a].SetActive(false);
             }
@@ -918,24 +918,24 @@ public class skymap : MonoBehaviour
             // Progress is only written when it goes forward, so replaying an earlier map never
             // lowers the saved MapTrial. Only the pref is updated here; the maptrial field keeps
             // its value.
-            if ((finishmaptrial > maptrial))
+            if (finishmaptrial > maptrial)
             {
                 PlayerPrefs.SetInt("MapTrial", finishmaptrial);
             }
             FrExit.SetActive(false);
             Finish.SetActive(true);
-            Pri.text = ("" + Price);
-            ExpFinish.text = ("" + EXP);
+            Pri.text = "" + Price;
+            ExpFinish.text = "" + EXP;
         }
         if (_Trophy)
         {
             ModeEverevomet.SetActive(false);
             GameUI.SetActive(false);
-            for (int a = 0; (a < StartGame.Length); a = (a + 1))
+            for (int a = 0; a < StartGame.Length; a++)
             {
                 StartGame[a].SetActive(false);
             }
-            for (int a = 0; (a < player.gruz.Length); a = (a + 1))
+            for (int a = 0; a < player.gruz.Length; a++)
             {
                 player.gruz[a].SetActive(false);
             }
@@ -945,12 +945,12 @@ public class skymap : MonoBehaviour
             FrExit.SetActive(false);
             Finish.SetActive(true);
             // Same forward-only rule for MapTrophy.
-            if ((finishmaptrophy > maptrophy))
+            if (finishmaptrophy > maptrophy)
             {
                 PlayerPrefs.SetInt("MapTrophy", finishmaptrophy);
             }
-            Pri.text = ("" + Price);
-            ExpFinish.text = ("" + EXP);
+            Pri.text = "" + Price;
+            ExpFinish.text = "" + EXP;
         }
     }
     
