@@ -14,7 +14,7 @@ public class GrazON : MonoBehaviour
     {
         // The first poll comes after 0.3 s, then one every Time seconds. Time is read only here,
         // so later edits do not change the rate.
-        InvokeRepeating("mnu", 0.3f, Time);
+        InvokeRepeating("DeformMud", 0.3f, Time);
     }
 
     public void OnTriggerStay(Collider other)
@@ -33,7 +33,7 @@ public class GrazON : MonoBehaviour
         }
     }
 
-    private void mnu()
+    private void DeformMud()
     {
         // is1 stays true from the first Grazz1 stay until that trigger is exited.
         if (!is1)

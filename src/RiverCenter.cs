@@ -4,17 +4,17 @@ public class RiverCenter : MonoBehaviour
 {
     public Vector3 Center;
 
-    private Rigidbody Mass;
+    private Rigidbody Body;
 
     private void Start()
     {
-        Mass = gameObject.GetComponent<Rigidbody>();
+        Body = gameObject.GetComponent<Rigidbody>();
         // The body's own centre of mass is captured once here and reapplied every frame.
-        Center = Mass.centerOfMass;
+        Center = Body.centerOfMass;
     }
 
     private void Update()
     {
-        Mass.centerOfMass = Center;
+        Body.centerOfMass = Center;
     }
 }

@@ -67,9 +67,9 @@ public class UI_Convas : MonoBehaviour {
     [Separator("Damage")]
     public Text[] Damage_Refuiled;
 
-    private int M;
+    private int MapMode;
 
-    private int Light;
+    private int LightMode;
 
     private int Wheelow_High;
 
@@ -79,7 +79,7 @@ public class UI_Convas : MonoBehaviour {
 
     private float timer = 3;
 
-    private bool t;
+    private bool Loaded;
 
     // Use this for initialization
     void Start () {
@@ -94,19 +94,19 @@ public class UI_Convas : MonoBehaviour {
 
     public void _MapOnOff()
     {
-        M = M + 1;
-        if(M>=2)
+        MapMode = MapMode + 1;
+        if(MapMode>=2)
         {
-            M = 0;
+            MapMode = 0;
         }
 
-        if(M==0)
+        if(MapMode==0)
         {
             Map.SetActive(false);
             _Map.color = Color.white;
         }
 
-        if (M == 1)
+        if (MapMode == 1)
         {
             Map.SetActive(true);
             _Map.color = Color.red;
@@ -115,19 +115,19 @@ public class UI_Convas : MonoBehaviour {
 
     public void LightOnOff()
     {
-        Light = Light + 1;
-        if(Light >= 2)
+        LightMode = LightMode + 1;
+        if(LightMode >= 2)
         {
-            Light = 0;
+            LightMode = 0;
         }
 
-        if(Light == 0)
+        if(LightMode == 0)
         {
             LN.LightOffs();
             _Light.color = Color.white;
         }
 
-        if (Light == 1)
+        if (LightMode == 1)
         {
             LN.LightOns();
             _Light.color = Color.red;
@@ -293,14 +293,14 @@ public class UI_Convas : MonoBehaviour {
         
     private void LateUpdate()
     {
-        if (t == false)
+        if (Loaded == false)
         {
             timer -= Time.deltaTime;
             if (timer < 0)
             {
                 LoadCon.SetActive(false);
                 GameCon.SetActive(true);
-                t = true;
+                Loaded = true;
             }
         }
 

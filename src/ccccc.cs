@@ -12,7 +12,7 @@ public class ccccc : MonoBehaviour
     {
         timer = 5;
 	}
-    void gg()
+    void Spawn()
     {
 
 
@@ -33,7 +33,7 @@ public class ccccc : MonoBehaviour
             if (timer < 0)
             {
                 pp = null;
-                gg();
+                Spawn();
             }
         }
     }

@@ -29,7 +29,7 @@ public class grazgraphic : MonoBehaviour
         if (other.GetComponent<Collider>().tag == "Player")
         {
             pb[i].enabled = true;
-            ss();
+            ShowModel();
             fake.SetActive(false);
         }
 
@@ -40,8 +40,8 @@ public class grazgraphic : MonoBehaviour
 
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            // Uses the i from the last ss call, so it disables the same soft body that was enabled
-            // on entry.
+            // Uses the i from the last ShowModel call, so it disables the same soft body that was
+            // enabled on entry.
             pb[i].enabled = false;
             fake.SetActive(true);
             high.SetActive(false);
@@ -54,7 +54,7 @@ public class grazgraphic : MonoBehaviour
     /// Graphics 0 uses the good model and pb[0]; 1 and 2 both use high and pb[1]; other values keep
     /// the previous i and models.
     /// </summary>
-    void ss ()
+    void ShowModel()
     {
         if (graphics == 0)
         {

@@ -68,7 +68,7 @@ public class revardlobby : MonoBehaviour, IRewardedVideoAdListener {
 	public void BoolFalsePokaz()
 	{
 		Golds=false;
-		P();
+		ShowVideo();
 	}
 
 	void Pokaz1()
@@ -86,10 +86,10 @@ public class revardlobby : MonoBehaviour, IRewardedVideoAdListener {
 	public void BoolsGold()
 	{
 		Golds=true;
-		P();
+		ShowVideo();
 	}
 
-	void P()
+	void ShowVideo()
 	{
 		pokaz();
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class selwaters : MonoBehaviour
 {
-    private MeshRenderer go;
+    private MeshRenderer meshRenderer;
 
     public Material[] mat;
 
@@ -11,8 +11,8 @@ public class selwaters : MonoBehaviour
     private void Start()
     {
         id = PlayerPrefs.GetInt("Graphics");
-        go = gameObject.GetComponent<MeshRenderer>();
+        meshRenderer = gameObject.GetComponent<MeshRenderer>();
         // The Graphics setting indexes mat, so it must lie within the array.
-        go.material = mat[id];
+        meshRenderer.material = mat[id];
     }
 }
