@@ -101,7 +101,7 @@ public class GarageTests : SceneTest
         return d;
     }
 
-    [Fact] // J1: browse cars, select an owned one, price of one for sale
+    [Fact] // Browse cars, select an owned one, price of one for sale
     public void BrowseAndSelectCars()
     {
         ObscuredPrefs.SetInt("Truck1", 3);
@@ -122,7 +122,7 @@ public class GarageTests : SceneTest
         Assert.False(ErrorLogged(""));
     }
 
-    [Fact] // J2: buy a car with money, another with crystals
+    [Fact] // Buy a car with money, another with crystals
     public void BuyCars()
     {
         var g = Garage(5);
@@ -138,7 +138,7 @@ public class GarageTests : SceneTest
         Assert.Equal("", S.Info.text);
     }
 
-    [Fact] // J3: open a category, browse variants, buy with money and crystals, install
+    [Fact] // Open a category, browse variants, buy with money and crystals, install
     public void BuyAndInstallPart()
     {
         TestItem bumper = null;
@@ -169,7 +169,7 @@ public class GarageTests : SceneTest
         Assert.False(ErrorLogged(""));
     }
 
-    [Fact] // J3 rule: installed wheel variant and protection applied by TestItem on the next load
+    [Fact] // Installed wheel variant and protection applied by TestItem on the next load
     public void InstalledPartsAppliedOnLoad()
     {
         ObscuredPrefs.SetInt("PickupWheels", 1);
@@ -208,7 +208,7 @@ public class GarageTests : SceneTest
         Assert.Equal(new[] { 100, 400 }, rcc.PROTECTION);
     }
 
-    [Fact] // J4: sliders paint the body, decals, _Back saves them, TestItem applies them; ColorItem saves "Color"
+    [Fact] // Sliders paint the body, decals, _Back saves them, TestItem applies them; ColorItem saves "Color"
     public void PaintAndDecals()
     {
         TestItem paint = null;
@@ -256,7 +256,7 @@ public class GarageTests : SceneTest
         Assert.False(S.IsColor || ErrorLogged(""));
     }
 
-    [Fact] // J5: experience gain, level-up with reward, sss
+    [Fact] // Experience gain, level-up with reward, sss
     public void GainExperience()
     {
         var g = Garage();
@@ -275,7 +275,7 @@ public class GarageTests : SceneTest
         Assert.Equal("5300", S._Money.text);
     }
 
-    [Fact] // J6: start a map, open a URL, quit
+    [Fact] // Start a map, open a URL, quit
     public void GarageExits()
     {
         var g = Garage();
@@ -288,7 +288,7 @@ public class GarageTests : SceneTest
         Assert.True(S == null);
     }
 
-    [Fact] // J7: repair kit and canisters for crystals or money
+    [Fact] // Repair kit and canisters for crystals or money
     public void BuyConsumables()
     {
         var d = Dops(5000, 6);

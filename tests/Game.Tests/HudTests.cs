@@ -38,7 +38,7 @@ public class HudTests : SceneTest
         Host.Step();
     }
 
-    [Fact] // J18: HUD joined to the car: loading, toggles, texts, +buttons, kits, winch button hidden without the part
+    [Fact] // HUD joined to the car: loading, toggles, texts, +buttons, kits, winch button hidden without the part
     public void DrivingHud()
     {
         ObscuredPrefs.SetInt("Canistr", 2); ObscuredPrefs.SetInt("RepairKit", 1);
@@ -69,7 +69,7 @@ public class HudTests : SceneTest
         Assert.Equal(("1", "0"), (ui.Repair_CanistrKits[0].text, ui.Repair_CanistrKits[1].text));
     }
 
-    [Fact] // J18 rule: red and white thresholds of damage and fuel, and when +fuel and +repair show
+    [Fact] // Red and white thresholds of damage and fuel, and when +fuel and +repair show
     public void HudThresholds()
     {
         Hud();
@@ -85,7 +85,7 @@ public class HudTests : SceneTest
         At(51, 0.51f, Color.white, Color.white, false, false);
     }
 
-    [Fact] // J18 rule: kits with an empty stock change nothing; with stock they stop at a full tank and full health
+    [Fact] // Kits with an empty stock change nothing; with stock they stop at a full tank and full health
     public void KitsEmptyStockAndCaps()
     {
         Hud();
@@ -99,7 +99,7 @@ public class HudTests : SceneTest
         Assert.Equal((1f, 100), (rcc.fuelInput, rcc.curHealth));
     }
 
-    [Fact] // J19: winch links, hooks and pulls, Rest11 stops and resumes it; checkpoint respawn with an interstitial unless no-ads
+    [Fact] // Winch links, hooks and pulls, Rest11 stops and resumes it; checkpoint respawn with an interstitial unless no-ads
     public void WinchAndRespawn()
     {
         ObscuredPrefs.SetInt("NivaLebedka", 1);
@@ -135,7 +135,7 @@ public class HudTests : SceneTest
         Assert.Single(Appodeal.Shown);
     }
 
-    [Fact] // J19 rule: ON with nothing in reach hooks nothing; a checkpoint entered by another tag changes nothing
+    [Fact] // ON with nothing in reach hooks nothing; a checkpoint entered by another tag changes nothing
     public void WinchOutOfReachAndOtherTag()
     {
         Hud();
@@ -148,7 +148,7 @@ public class HudTests : SceneTest
         Assert.Null(leb.Respawned);
     }
 
-    [Fact] // J20: deep water counts the slider down and takes 50 health every 5 s until it ends
+    [Fact] // Deep water counts the slider down and takes 50 health every 5 s until it ends
     public void DeepWater()
     {
         Hud();
@@ -166,7 +166,7 @@ public class HudTests : SceneTest
         Assert.True(!ui._Gridroudar.gameObject.activeSelf && rcc.curHealth == 100);
     }
 
-    [Fact] // J21: rewarded videos refuel, repair and add the run's money again on a later frame; closed early they grant nothing
+    [Fact] // Rewarded videos refuel, repair and add the run's money again on a later frame; closed early they grant nothing
     public void RewardedRefuelRepairDouble()
     {
         Hud();
@@ -198,7 +198,7 @@ public class HudTests : SceneTest
         Assert.True(x.RevatdsText.text == "500" && x.TextRev.activeSelf && !xg.activeSelf);
     }
 
-    [Fact] // J22: with Network 1 the winch link, the installed part and the light go through the car's PhotonView
+    [Fact] // With Network 1 the winch link, the installed part and the light go through the car's PhotonView
     public void NetworkSyncThroughRpc()
     {
         PlayerPrefs.SetInt("Network", 1); ObscuredPrefs.SetInt("NivaWheels", 1);

@@ -41,7 +41,7 @@ public class LevelTests : SceneTest
         return p;
     }
 
-    [Fact] // J16: cargo mode from the start panel through cargo choice, drive, pause and finish
+    [Fact] // Cargo mode from the start panel through cargo choice, drive, pause and finish
     public void CargoLevelFlow()
     {
         var s = Sky(); var p = Player();
@@ -64,7 +64,7 @@ public class LevelTests : SceneTest
         Assert.True(s.Finish.activeSelf && !p.Trailer.activeSelf && !p.gruz[1].activeSelf && !p.RCC.canControl);
     }
 
-    [Fact] // J16: trial mode opens the saved map at once; the car it spawns shows and pays that map's range; only a later finished map is saved
+    [Fact] // Trial mode opens the saved map at once; the car it spawns shows and pays that map's range; only a later finished map is saved
     public void TrialOpensSavedMapAndSavesProgress()
     {
         PlayerPrefs.SetInt("Regim", 3); PlayerPrefs.SetInt("MapTrial", 2);
@@ -84,7 +84,7 @@ public class LevelTests : SceneTest
         Assert.Equal(3, PlayerPrefs.GetInt("MapTrial"));
     }
 
-    [Fact] // J16: weather at start and by button; MainMenu, Restart and ChMode load their scenes
+    [Fact] // Weather at start and by button; MainMenu, Restart and ChMode load their scenes
     public void WeatherAndSceneButtons()
     {
         var s = Sky(fog: true, dn: false);
@@ -101,7 +101,7 @@ public class LevelTests : SceneTest
         Assert.Equal("SelectLevel", SceneManager.GetActiveScene().name);
     }
 
-    [Fact] // J16: a stored value changed behind ObscuredPrefs makes skymap wipe the prefs and quit
+    [Fact] // A stored value changed behind ObscuredPrefs makes skymap wipe the prefs and quit
     public void AlteredPrefsWipeAndQuit()
     {
         PlayerPrefs.DeleteAll();
@@ -118,7 +118,7 @@ public class LevelTests : SceneTest
         Assert.Equal(1, Application.quitRequests);
     }
 
-    [Fact] // J17: the spawners place the chosen car, player, map and networked prefabs
+    [Fact] // The spawners place the chosen car, player, map and networked prefabs
     public void SpawnersPlaceTheirPrefabs()
     {
         ObscuredPrefs.SetInt("SelectPlayer", 1); PlayerPrefs.SetInt("PlayerID", 1);
@@ -150,7 +150,7 @@ public class LevelTests : SceneTest
         Assert.Equal(new Vector3(10, 2, 0), cam.playerCar.transform.position);
     }
 
-    [Fact] // J23: each cargo button shows its one cargo, the off button none; moneyst shows the coins
+    [Fact] // Each cargo button shows its one cargo, the off button none; moneyst shows the coins
     public void TrailerCargoButtons()
     {
         PlayerPrefs.SetInt("TotalCoins", 750);

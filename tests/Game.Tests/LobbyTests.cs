@@ -32,7 +32,7 @@ public class LobbyTests : SceneTest
         return n;
     }
 
-    [Fact] // J8: Guest name, sliders to the gradient, BuyNick, BuyColor
+    [Fact] // Guest name, sliders to the gradient, BuyNick, BuyColor
     public void NickNameAndGradient()
     {
         var n = Nick(20000, 1);
@@ -58,7 +58,7 @@ public class LobbyTests : SceneTest
         Assert.Equal(51f, ObscuredPrefs.GetFloat("ColorNickG2"));
     }
 
-    [Fact] // J8 rule: too little money warns for 5 s and keeps the name
+    [Fact] // Too little money warns for 5 s and keeps the name
     public void NickNamesTooLittleMoney()
     {
         var n = Nick(4000, 0);
@@ -98,7 +98,7 @@ public class LobbyTests : SceneTest
         b.SendMessage("keypossed");
     }
 
-    [Fact] // J9: a promo code grants its reward once, kept after save and relaunch; an unknown code grants nothing
+    [Fact] // A promo code grants its reward once, kept after save and relaunch; an unknown code grants nothing
     public void PromoCodes()
     {
         var b = Promo();
@@ -112,7 +112,7 @@ public class LobbyTests : SceneTest
         Assert.Equal("1", ObscuredPrefs.GetString("START"));
     }
 
-    [Fact] // J9 rules: a NoAD code stores its mark; a Clear code wipes the prefs and opens the start scene
+    [Fact] // A NoAD code stores its mark; a Clear code wipes the prefs and opens the start scene
     public void PromoCodeRules()
     {
         var b = Promo();
@@ -140,7 +140,7 @@ public class LobbyTests : SceneTest
         return b;
     }
 
-    [Fact] // J10: old data wiped into new balances; bonus.but0 grants once and hides its buttons
+    [Fact] // Old data wiped into new balances; bonus.but0 grants once and hides its buttons
     public void OldDataAndBonus()
     {
         PlayerPrefs.SetInt("TotalCoins", 500);
@@ -181,7 +181,7 @@ public class LobbyTests : SceneTest
         return c;
     }
 
-    [Fact] // J11: browse nick colours with their prices, buy one with TotalCoins, Back
+    [Fact] // Browse nick colours with their prices, buy one with TotalCoins, Back
     public void LobbyNickColour()
     {
         var c = Colors(20000);
@@ -207,7 +207,7 @@ public class LobbyTests : SceneTest
         Assert.False(c.back.activeSelf);
     }
 
-    [Fact] // J11 rule: too little money keeps the saved colour and coins
+    [Fact] // Too little money keeps the saved colour and coins
     public void LobbyNickColourTooLittleMoney()
     {
         var c = Colors(4000);
@@ -247,7 +247,7 @@ public class LobbyTests : SceneTest
         return r;
     }
 
-    [Fact] // J12: each rewarded video grants the current step's reward and moves to the next step
+    [Fact] // Each rewarded video grants the current step's reward and moves to the next step
     public void LobbyRewardedSteps()
     {
         var r = Ads(0);
@@ -269,7 +269,7 @@ public class LobbyTests : SceneTest
         Assert.False(r.buttons[0].interactable);
     }
 
-    [Fact] // J12 rules: wrap after step 6; the gold chain shows 5 ads for 4 crystals
+    [Fact] // Wrap after step 6; the gold chain shows 5 ads for 4 crystals
     public void LobbyRewardedWrapAndGold()
     {
         var r = Ads(5);
@@ -321,7 +321,7 @@ public class PurchaseTests : SceneTest
         p.SendMessage("BuyConsumable", index);
     }
 
-    [Fact] // J13: unpaid purchase fails; approved ones grant money and crystals; noads disables its button
+    [Fact] // Unpaid purchase fails; approved ones grant money and crystals; noads disables its button
     public void InAppPurchases()
     {
         var p = Shop();
@@ -342,7 +342,7 @@ public class PurchaseTests : SceneTest
         Assert.False(p.NoAds.interactable);
     }
 
-    [Fact] // J13: after the lobby loads again, the new shop alone grants an approved pack, once
+    [Fact] // After the lobby loads again, the new shop alone grants an approved pack, once
     public void LobbyLoadedAgainGrantsOnce()
     {
         Shop();
@@ -351,7 +351,7 @@ public class PurchaseTests : SceneTest
         Assert.Equal(1000, ObscuredPrefs.GetInt("Money"));
     }
 
-    [Fact] // J13 rule: a malformed transaction ID grants nothing
+    [Fact] // A malformed transaction ID grants nothing
     public void MalformedTokenGrantsNothing()
     {
         var p = Shop();

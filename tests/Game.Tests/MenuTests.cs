@@ -32,7 +32,7 @@ public class MenuTests : SceneTest
         return texts.Select(t => t.color).ToArray();
     }
 
-    [Fact] // J14: settings defaults and choices applied in a level; graphics, water, depth and terrain scripts
+    [Fact] // Settings defaults and choices applied in a level; graphics, water, depth and terrain scripts
     public void SettingsApplied()
     {
         var opt = Obj("options");
@@ -96,7 +96,7 @@ public class MenuTests : SceneTest
         Assert.Equal(Terrain.MaterialType.BuiltInLegacyDiffuse, t.Ter.materialType);
     }
 
-    [Fact] // J14 rule: a stored Quality or WaterMode outside 0..2 leaves colours, cameras and water as they were
+    [Fact] // A stored Quality or WaterMode outside 0..2 leaves colours, cameras and water as they were
     public void SettingsOutsideRange()
     {
         PlayerPrefs.SetInt("Quality", 5);
@@ -119,7 +119,7 @@ public class MenuTests : SceneTest
         return Enumerable.Range(0, count).Select(i => Obj("map" + i)).ToArray();
     }
 
-    [Fact] // J15: mode button, map choice with preview, loading screen, chosen map shown
+    [Fact] // Mode button, map choice with preview, loading screen, chosen map shown
     public void MapAndModeChoice()
     {
         var levels = Part<sellevels>();

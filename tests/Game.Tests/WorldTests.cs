@@ -44,8 +44,8 @@ public class WorldTests : SceneTest
         return go.AddComponent<AlphaButtonClickMask>();
     }
 
-    [Fact] // J24: the cycle colour lights the scene a frame late, a zone fogs by distance and holds its tint beyond 90, the garage tints by cursor
-    public void J24_DayNightZonesAndGarage()
+    [Fact] // The cycle colour lights the scene a frame late, a zone fogs by distance and holds its tint beyond 90, the garage tints by cursor
+    public void DayNightZonesAndGarage()
     {
         var player = Obj("car", "Player");
         var cd = Day(1);
@@ -78,7 +78,7 @@ public class WorldTests : SceneTest
         Assert.Equal(new Color(t, t, t), cd.Directional.color);
     }
 
-    [Fact] // J24 rule: the cycle rises to just past 1, turns, falls to just under 0.2, turns again; fog is rerolled at the top
+    [Fact] // The cycle rises to just past 1, turns, falls to just under 0.2, turns again; fog is rerolled at the top
     public void DayCycle_TurnsAtItsEnds()
     {
         var cd = Day(1);
@@ -92,8 +92,8 @@ public class WorldTests : SceneTest
         Assert.Equal(cd.random <= 50, cd.FoggetDay);
     }
 
-    [Fact] // J25: the world triggers swap renderers, objects, materials and soft bodies (stayed in for two physics steps)
-    public void J25_TriggerSwaps()
+    [Fact] // The world triggers swap renderers, objects, materials and soft bodies (stayed in for two physics steps)
+    public void TriggerSwaps()
     {
         var car = Obj("car", "Player"); var wm = car.AddComponent<wheelmass>();
         var fog = New<TriggerFog>(); var fogR = fog.gameObject.AddComponent<MeshRenderer>(); fogR.enabled = false;
@@ -130,8 +130,8 @@ public class WorldTests : SceneTest
         Assert.True(ms.Zadanie.activeSelf); Assert.False(ms.GetComponent<BoxCollider>().enabled || ms.GetComponent<MeshRenderer>().enabled);
     }
 
-    [Fact] // J25: the windmill turns while the player is near; the underwater camera follows and shows its panel in t1
-    public void J25_MillAndUnderwaterCamera()
+    [Fact] // The windmill turns while the player is near; the underwater camera follows and shows its panel in t1
+    public void MillAndUnderwaterCamera()
     {
         var cam = Obj("cam", "MainCamera"); var sf = cam.AddComponent<SmoothFollow>(); var pv = cam.AddComponent<CamPodVod>();
         pv.Panel = new GameObject("panel"); cam.transform.localPosition = new Vector3(1, 5, 2);
@@ -150,8 +150,8 @@ public class WorldTests : SceneTest
         Assert.Equal(356f, mill.Mill.localEulerAngles.z, 2);
     }
 
-    [Fact] // J25: in Grazz1 mud each wheel's forward ray deforms the soft body it hits, every 0.3 s
-    public void J25_MudDeformation()
+    [Fact] // In Grazz1 mud each wheel's forward ray deforms the soft body it hits, every 0.3 s
+    public void MudDeformation()
     {
         var mud = Obj("mud"); var pb = mud.AddComponent<PsoftBody>(); mud.AddComponent<BoxCollider>(); mud.transform.position = new Vector3(10, 0, 5);
         var gz = New<GrazON>(); gz.one = 0.7f; gz.wheel1 = new[] { new GameObject("w1").transform, new GameObject("w2").transform };
@@ -171,7 +171,7 @@ public class WorldTests : SceneTest
         Assert.Equal(2, pb.deformations.Count);
     }
 
-    [Fact] // J25 rule: a picked-up fuel canister and its collider come back after 5 seconds
+    [Fact] // A picked-up fuel canister and its collider come back after 5 seconds
     public void FuelCanister_ComesBackAfterFiveSeconds()
     {
         var f = Fuel();
@@ -184,7 +184,7 @@ public class WorldTests : SceneTest
         Assert.True(f.Canistr.activeSelf && f.Col.enabled); Assert.False(f.Ons);
     }
 
-    [Fact] // J25 rule: a trigger entered by a collider of another tag changes nothing
+    [Fact] // A trigger entered by a collider of another tag changes nothing
     public void Triggers_OfAnotherTag_ChangeNothing()
     {
         var f = Fuel(); var ms = Mission();
@@ -200,8 +200,8 @@ public class WorldTests : SceneTest
         Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
     }
 
-    [Fact] // J26: ground sound by wheel damping and speed, exhaust by gas
-    public void J26_CarSoundAndExhaust()
+    [Fact] // Ground sound by wheel damping and speed, exhaust by gas
+    public void CarSoundAndExhaust()
     {
         var car = New<RCC_CarControllerV3>();
         var wheel = Obj("wheel"); wheel.transform.parent = car.transform; var wc = wheel.AddComponent<WheelCollider>();
@@ -221,8 +221,8 @@ public class WorldTests : SceneTest
         Assert.Equal(0f, au.volume); Assert.Equal(0.7f, au.pitch); Assert.Equal(1f, ex.PS[0].startSize);
     }
 
-    [Fact] // J26: springs stretch to their anchors, followers track their targets, river mass and pole wires are set
-    public void J26_FollowersSpringsAndWires()
+    [Fact] // Springs stretch to their anchors, followers track their targets, river mass and pole wires are set
+    public void FollowersSpringsAndWires()
     {
         var p = New<prujina>(); var t = Objects(12).Select(o => o.transform).ToArray();
         for (int i = 0; i < 4; i++) t[2 * i + 1].position = new Vector3(0, 0.5f * i, 0);
@@ -246,8 +246,8 @@ public class WorldTests : SceneTest
         Near(new Vector3(1, 4, 0), lr.GetPosition(0)); Near(new Vector3(2, 4, 0), lr.GetPosition(1));
     }
 
-    [Fact] // J26: timers hide, spawn and clear; F1 toggles the wipers; the UI sliders set bounds and a colour
-    public void J26_TimersKeysAndUi()
+    [Fact] // Timers hide, spawn and clear; F1 toggles the wipers; the UI sliders set bounds and a colour
+    public void TimersKeysAndUi()
     {
         var rt = New<RotateTudaSuda>();
         var sp = New<ccccc>(); sp.f1111 = Host.Prefab("rock"); sp.transform.position = new Vector3(3, 0, 0);
@@ -274,7 +274,7 @@ public class WorldTests : SceneTest
         Assert.Equal("", ch.t.text);
     }
 
-    [Fact] // J26 rule: HSV round trips through Hue, in a middle and the last sector, and grey or black give h -1
+    [Fact] // HSV round trips through Hue, in a middle and the last sector, and grey or black give h -1
     public void Hue_HsvRoundTrips()
     {
         Assert.Equal(new Color(0.6f, 0.8f, 0.4f), Hue.ColorFromHSV(90, 0.5f, 0.8f));
@@ -290,8 +290,8 @@ public class WorldTests : SceneTest
         Assert.Equal((-1f, 0f, 0f), (h, s, v));
     }
 
-    [Fact] // J27: releasing R reloads the active scene by build index; the ResetObject button reloads it by name
-    public void J27_ResetKeys()
+    [Fact] // Releasing R reloads the active scene by build index; the ResetObject button reloads it by name
+    public void ResetKeys()
     {
         SceneManager.LoadScene("Garage");
         var rs = New<RCC_ResetScene>(); var marker = new GameObject("marker");
@@ -307,8 +307,8 @@ public class WorldTests : SceneTest
         Assert.False(marker); Assert.Equal("Garage", SceneManager.GetActiveScene().name);
     }
 
-    [Fact] // J28: an EventSystem is made only when missing; an atlas button accepts clicks on its opaque pixels only
-    public void J28_EventSystemAndClickMask()
+    [Fact] // An EventSystem is made only when missing; an atlas button accepts clicks on its opaque pixels only
+    public void EventSystemAndClickMask()
     {
         Up(New<EventSystemChecker>());
         var es = Object.FindObjectsOfType<EventSystem>();
@@ -324,7 +324,7 @@ public class WorldTests : SceneTest
         Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
     }
 
-    [Fact] // J28 rule: a texture that is not readable makes Start log errors
+    [Fact] // A texture that is not readable makes Start log errors
     public void ClickMask_UnreadableTexture_LogsError()
     {
         var tex = new Texture2D(2, 2) { isReadable = false };
