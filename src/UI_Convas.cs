@@ -354,9 +354,9 @@ public class UI_Convas : MonoBehaviour {
             // Наносимость Урона / Бака
             
             float Litr = Rcc.fuels1 *Rcc.MaxLitr[Rcc._Engine];
-            int i = (int)Litr;
+            int litres = (int)Litr;
             Damege.text = "" + (Rcc.maxHealth - Rcc.curHealth) + "/" + Rcc.maxHealth;
-            Fuels.text = "" + i + "/" + Rcc.MaxLitr[Rcc._Engine];
+            Fuels.text = "" + litres + "/" + Rcc.MaxLitr[Rcc._Engine];
 
             if(Rcc.curHealth <= 3)
             {
