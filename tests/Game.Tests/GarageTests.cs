@@ -303,7 +303,7 @@ public class GarageTests : SceneTest
         Assert.Equal(0, Pref("Cristal"));
     }
 
-    [Fact] // rule: too little money or crystals for a car or a part
+    [Fact] // Too little money or crystals for a car or a part
     public void NotEnoughMoneyOrCrystals()
     {
         ObscuredPrefs.SetInt("Money", 100);
@@ -330,7 +330,7 @@ public class GarageTests : SceneTest
         Assert.Equal(3, Pref("Cristal"));
     }
 
-    [Fact] // rule: below the required level a car sells for crystals only, a part is locked
+    [Fact] // Below the required level a car sells for crystals only, a part is locked
     public void LevelRequirementNotMet()
     {
         var g = Garage(5, c => Cat(c, "Roof", Var("Stock"), Var("Rack", 900, 4, 3), Var("Lamp", 0, 7, 4)).item[2].onlyctistal = true);
@@ -350,7 +350,7 @@ public class GarageTests : SceneTest
         Assert.Equal("7", S.pricecristal.text);
     }
 
-    [Fact] // rule: Previus and Next wrap cars, part variants and decals at both ends
+    [Fact] // Previus and Next wrap cars, part variants and decals at both ends
     public void IndexesWrap()
     {
         TestItem bumper = null, paint = null;
@@ -376,7 +376,7 @@ public class GarageTests : SceneTest
         Assert.Equal(N[0], body.GetTexture("_MaskLogo"));
     }
 
-    [Fact] // rule: saved XP levels up on load; the level is capped at 30
+    [Fact] // Saved XP levels up on load; the level is capped at 30
     public void LevelCarryOverAndCap()
     {
         ObscuredPrefs.SetInt("XP", 70);
@@ -396,7 +396,7 @@ public class GarageTests : SceneTest
         Assert.Equal("NEED 31 LVL", S.Info.text);
     }
 
-    [Fact] // rule: each warning hides after 5 s
+    [Fact] // Each warning hides after 5 s
     public void WarningsHiddenAfterFiveSeconds()
     {
         var d = Dops(4999, 2);
